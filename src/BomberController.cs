@@ -1,0 +1,162 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Flying enemy. It moves along world -Z, and its speed is picked each frame from the run flags.
+/// </summary>
+public class BomberController : EnemyController
+{
+  public float NormalRunSpeed;
+  public float FastRunSpeed;
+  public float AttackRunSpeed;
+  private bool IsNormalRun;
+  private bool IsAttackRun;
+  private bool IsFastRun;
+  public AudioSource engine;
+  public AudioSource explosion;
+  private bool IsGroundExplosion;
+
+  public override void Init()
+  {
+    base.Init();
+    // The target is set at once, but the weapon and the first run wait one second in LateInit.
+    this.StartCoroutine(this.LateInit());
+  }
+
+  private IEnumerator LateInit()
+  {
+    this.target = GameManager.Instance.player;
+    yield return (object) new WaitForSeconds(1f);
+    this.weapon = this.GetComponentInChildren<WeaponSystem>();
+    this.rootObject = ((Component) this).gameObject;
+    this.OnNormalRun();
+  }
+
+  private void Update()
+  {
+    float num = 0.0f;
+    // With no flag set, as before OnNormalRun first runs, the bomber moves at AttackRunSpeed.
+    if (this.IsNormalRun)
+      num = this.NormalRunSpeed;
+    else if (this.IsFastRun)
+      num = this.FastRunSpeed;
+    else
+      num = this.AttackRunSpeed;
+    // Space.World keeps the flight on world -Z whatever the bomber's rotation.
+    this.transform.Translate(-Vector3.forward * Time.deltaTime * num, Space.World);
+  }
+
+  /// <summary>
+  /// These run methods change only the flags, never enemyState. RunThread's first loop relies on
+  /// enemyState already being NORMALRUN, as Reset leaves it.
+  /// </summary>
+  public override void OnNormalRun()
+  {
+    try
+    {
+      this.engine.Play();
+      this.IsNormalRun = true;
+      this.IsFastRun = false;
+      this.IsAttackRun = false;
+      this.StartCoroutine(this.RunThread());
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  public override void OnAttack()
+  {
+    try
+    {
+      this.weapon.Fire();
+      this.IsNormalRun = false;
+      this.IsFastRun = false;
+      this.IsAttackRun = true;
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  public override void OnFastRun()
+  {
+    try
+    {
+      this.weapon.Cancel();
+      this.IsNormalRun = false;
+      this.IsFastRun = true;
+      this.IsAttackRun = false;
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  private IEnumerator RunThread()
+  {
+    // Rolled once per run. With the defaults it falls between 25 and 75.
+    float AttactRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
+    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
+    {
+      yield return (object) new WaitForSeconds(0.5f);
+      // Checked every 0.5 s, so the attack can start up to half a second after the player comes in
+      // range.
+      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) AttactRadius)
+        this.enemyState = EnemyState.ATTACK;
+    }
+    if (this.enemyState == EnemyState.ATTACK)
+      this.OnAttack();
+    bool FacetoPlayer = true;
+    // enemyState stays ATTACK here, so this loop ends only when the bomber passes the player's z
+    // or the game status leaves 1.
+    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK && (double) ((Component) this).transform.position.z > (double) this.target.ActiveTransform.position.z)
+    {
+      yield return (object) new WaitForSeconds(0.5f);
+      if ((double) ((Component) this).transform.position.z < (double) this.target.ActiveTransform.position.z)
+        FacetoPlayer = false;
+      if (!FacetoPlayer || APIConsts.gamestatus == 5)
+        this.OnFastRun();
+    }
+  }
+
+  private void OnCollisionEnter(Collision other)
+  {
+    try
+    {
+      // The flag keeps the ground explosion and its effects to a single play.
+      if (other.gameObject.layer == LayerMask.NameToLayer("Ground") && !this.IsGroundExplosion)
+      {
+        this.Death();
+        this.engine.Stop();
+        this.explosion.Play();
+        GameHelper.Instance.ParticleManager.CloneDeathEffect(((Component) this).transform.position, "Particle", 1, 5f, (GameObject) null);
+        GameHelper.Instance.ParticleManager.CloneGroundEffect(((Component) this).transform.position);
+        this.IsGroundExplosion = true;
+      }
+      else
+      {
+        if (other.gameObject.layer != LayerMask.NameToLayer("Player") || this.IsDeath)
+          return;
+        // The bomber dies only when objNormalCar is inactive. Otherwise it deals suicide damage
+        // and keeps flying.
+        if (!GameManager.Instance.player.objNormalCar.activeSelf)
+          this.Death();
+        else
+        {
+          if (this.IsSuicide)
+            other.gameObject.SendMessageUpwards("ChangeHealth", (object) -this.SuicideDamage, SendMessageOptions.DontRequireReceiver);
+          GameHelper.Instance.ParticleManager.CloneDeathEffect(other.transform.position, "Particle", 1, 5f, (GameObject) null);
+        }
+      }
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+}

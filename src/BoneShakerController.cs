@@ -1,0 +1,140 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Ground enemy. Movement comes from GroundEnemyEngine flags, and each run method also sets
+/// enemyState.
+/// </summary>
+public class BoneShakerController : EnemyController
+{
+  private GroundEnemyEngine vehicle;
+
+  public override void Init()
+  {
+    base.Init();
+    this.StartCoroutine(this.LateInit());
+  }
+
+  private IEnumerator LateInit()
+  {
+    yield return (object) new WaitForSeconds(1f);
+    this.weapon = this.GetComponentInChildren<WeaponSystem>();
+    this.vehicle = this.GetComponent<GroundEnemyEngine>();
+    this.target = GameManager.Instance.player;
+    this.rootObject = ((Component) this).gameObject;
+    this.OnNormalRun();
+  }
+
+  public IEnumerator RunThread()
+  {
+    float AttactRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
+    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
+    {
+      yield return (object) new WaitForSeconds(0.5f);
+      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) AttactRadius)
+        this.enemyState = EnemyState.ATTACK;
+    }
+    if (this.enemyState == EnemyState.ATTACK)
+      this.OnAttack();
+    bool FacetoPlayer = true;
+    // There is no z bound here. The loop ends when OnFastRun sets FASTRUN or the game status
+    // leaves 1.
+    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK)
+    {
+      yield return (object) new WaitForSeconds(0.5f);
+      // Once the vehicle is behind the player on z, FacetoPlayer stays false for this run.
+      if ((double) ((Component) this).transform.position.z < (double) this.target.ActiveTransform.position.z)
+        FacetoPlayer = false;
+      if (!FacetoPlayer || APIConsts.gamestatus == 5)
+        this.OnFastRun();
+    }
+  }
+
+  public override void OnNormalRun()
+  {
+    try
+    {
+      // If weapon is still null, the exception is logged and neither the flags nor enemyState
+      // change.
+      this.weapon.Cancel();
+      this.vehicle.IsNormalRun = true;
+      this.vehicle.IsFastRun = false;
+      this.vehicle.IsAttactRun = false;
+      // This must be set before RunThread starts, or its first loop exits at once.
+      this.enemyState = EnemyState.NORMALRUN;
+      this.StartCoroutine(this.RunThread());
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  public override void OnFastRun()
+  {
+    try
+    {
+      this.weapon.Cancel();
+      this.vehicle.IsNormalRun = false;
+      this.vehicle.IsFastRun = true;
+      this.vehicle.IsAttactRun = false;
+      this.enemyState = EnemyState.FASTRUN;
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  public override void OnAttack()
+  {
+    try
+    {
+      this.weapon.Fire();
+      this.vehicle.IsNormalRun = false;
+      this.vehicle.IsFastRun = false;
+      this.vehicle.IsAttactRun = true;
+      this.enemyState = EnemyState.ATTACK;
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  public override void Reset()
+  {
+    try
+    {
+      base.Reset();
+      // Reset can run before LateInit has found the weapon or vehicle, hence the null checks.
+      if ((UnityEngine.Object) this.weapon != (UnityEngine.Object) null)
+        this.weapon.Cancel();
+      if (!((UnityEngine.Object) this.vehicle != (UnityEngine.Object) null))
+        return;
+      this.vehicle.IsNormalRun = true;
+      this.vehicle.IsFastRun = false;
+      this.vehicle.IsAttactRun = false;
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+
+  private void OnCollisionEnter(Collision other)
+  {
+    try
+    {
+      // Player contact kills this enemy only while objNormalCar is inactive.
+      if (other.gameObject.layer != LayerMask.NameToLayer("Player") || GameManager.Instance.player.objNormalCar.activeSelf)
+        return;
+      this.Death();
+    }
+    catch (Exception ex)
+    {
+      Debug.LogError((object) ex.Message);
+    }
+  }
+}

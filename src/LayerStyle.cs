@@ -1,0 +1,9 @@
+/// <summary>
+/// start is 0 and is the value of an unset field.
+/// </summary>
+public enum LayerStyle
+{
+    start,
+    end,
+    loop
+}
