@@ -120,6 +120,7 @@ public class ALTARIXController : MonoBehaviour
 				{
 				case TASK_ID.GET_INIT_DATA:
 					gameConfig.GetInitData(timeout);
+					adServer.GetAdsConfig(timeout);
 					break;
 				case TASK_ID.CREATE_USER:
 					userInfo.CreateUser (timeout);

@@ -26,6 +26,8 @@ public class EnemyController : MonoBehaviour
 
   public virtual void Init()
   {
+    // Pooled enemies come back from TrashMan with IsDeath still set by their last Death.
+    this.IsDeath = false;
     Utils.SoundSetting(this.gameObject);
   }
 

@@ -107,7 +107,7 @@ public class EnemyManager : MonoBehaviour {
         }
         else
         {
-            result = GameManager.Instance.player.ActiveTransform.forward * 1000f;
+            result = GameManager.Instance.player.ActiveTransform.position + GameManager.Instance.player.ActiveTransform.forward * 1000f;
         }
         return result;
     }
@@ -400,6 +400,7 @@ public class EnemyManager : MonoBehaviour {
             for (int i = 0; i < playerInfo.singlelevel.Length; i++)
             {
                 itemlevel = playerInfo.singlelevel[i];
+                currentLevel = itemlevel;
                 for (int j = 0; j < itemlevel.waves.Length; j++)
                 {
                     Wave currentwave = null;

@@ -116,6 +116,7 @@ public class GameManager : MonoBehaviour {
 		player = go.GetComponent<PlayerController>();
 		player.playerHealth = carselected.armor;
 		vehicle = player.objNormalCar.GetComponent<EVP.VehicleController>();
+		cameraController.target = player.objNormalCar.transform;
 		player.transform.parent = transform;
 		player.nitro_camera = NitroEffect;
 		go.transform.localPosition = new Vector3(0f,1f,15f);

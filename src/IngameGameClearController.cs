@@ -42,7 +42,7 @@ public class IngameGameClearController : BaseMenuController {
     public void OnHighScoreButtonClicked() {
         Utils.PlaySound(GameConst.GameSound.sfx_button);
         // The top scores are requested before the list menu is shown.
-        MainMenuManager.Instance.highScoreMenu.GetTopHighScore();
+        IngameMenuManager.Instance.highscoreMenu.GetTopHighScore();
         GameHelper.Instance.menuManager.ShowMenu(GameConst.GameMenu.IngameHighScoreController, false);
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using CI.QuickSave;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

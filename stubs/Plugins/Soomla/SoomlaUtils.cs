@@ -1,0 +1,38 @@
+// Stand-in for the Soomla core plug-in (namespace Soomla): its logging helper and the rewards that
+// social actions can give.
+using UnityEngine;
+
+namespace Soomla
+{
+	public static class SoomlaUtils
+	{
+		public static void LogDebug(string tag, string message)
+		{
+			Debug.Log(tag + ": " + message);
+		}
+	}
+
+	public abstract class Reward
+	{
+		public string ID;
+		public string Name;
+		public bool Owned;
+
+		protected Reward(string id, string name)
+		{
+			ID = id;
+			Name = name;
+		}
+
+		public void Give()
+		{
+			Owned = true;
+			SoomlaUtils.LogDebug("Soomla Reward", "given " + ID);
+		}
+	}
+
+	public class BadgeReward : Reward
+	{
+		public BadgeReward(string id, string name) : base(id, name) { }
+	}
+}
