@@ -101,25 +101,24 @@ public static class Host
 	{
 		int dot = target.LastIndexOf('.');
 		Type type = FindType(target.Substring(0, dot));
-		MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+		MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
 			.Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Count(a => !a.IsOptional) <= (argument == null ? 0 : 1))
 			.OrderByDescending(m => m.GetParameters().Length).FirstOrDefault()
 			?? throw new MissingMethodException("no public method " + target);
 		ParameterInfo[] ps = method.GetParameters();
 		object[] args = ps.Select((a, i) => i == 0 && argument != null ? Convert(argument, a.ParameterType) : a.DefaultValue).ToArray();
-		method.Invoke(method.IsStatic ? null : Find(type), args);
+		method.Invoke(Find(type), args);
 	}
 
-	/// <summary>Walks fields and properties from a loaded component (or a class's statics) and sets the last.</summary>
+	/// <summary>Walks fields and properties from a loaded component and sets the last.</summary>
 	static void Set(string path, string value)
 	{
 		string[] names = path.Split('.');
-		Type type = FindType(names[0]);
-		object obj = typeof(Component).IsAssignableFrom(type) ? Find(type) : null;
+		object obj = Find(FindType(names[0]));
 		for (int i = 1; i < names.Length; i++)
 		{
-			Type t = obj == null ? type : obj.GetType();
-			BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (obj == null ? BindingFlags.Static : BindingFlags.Instance);
+			Type t = obj.GetType();
+			BindingFlags flags = BindingFlags.Public | BindingFlags.Instance;
 			FieldInfo f = t.GetField(names[i], flags);
 			PropertyInfo p = f == null ? t.GetProperty(names[i], flags) : null;
 			if (f == null && p == null)
@@ -165,7 +164,7 @@ public static class Host
 	static object Find(Type type)
 	{
 		if (!typeof(Component).IsAssignableFrom(type))
-			return null;
+			throw new InvalidOperationException(type.Name + " is not a component");
 		UnityEngine.Object found = UnityEngine.Object.FindObjectOfType(type);
 		if (found == null)
 			throw new InvalidOperationException("no active " + type.Name);

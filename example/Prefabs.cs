@@ -105,7 +105,7 @@ public static class Prefabs
 		tankBody.AddComponent<WeaponSystem>().weapons = new[] { Gun(WeaponType.Raycast, rocket, Part(tank.turret, "Muzzle", new Vector3(0f, 0f, 4f))) };
 
 		player.objTruck = Body(root, "Truck", "Player", new Vector3(3f, 3f, 5f));
-		player.objTruck.AddComponent<EVP.VehicleController>();
+		player.objTruck.AddComponent<EVP.VehicleController>().throttleInput = 1f;
 		return Finish(root);
 	}
 

@@ -10,7 +10,9 @@ namespace ALTARIX
             {
                 if (data == null)
                 {
-                    data = new TKUserInfo();
+                    // The saved user, so a registered user is known again at start.
+                    data = new TKUserInfo(APIConsts.deviceid, APIConsts.userName);
+                    ((TKUserInfo)data).ID = APIConsts.userid;
                 }
                 return (TKUserInfo)data;
             }
