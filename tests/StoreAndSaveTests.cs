@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using Soomla.Store;
+using Xunit;
+
+/// The rules the shop and saved settings rest on, run in this process through the host's scenes so
+/// that a test's own call can mark a purchase paid.
+public class StoreAndSaveTests
+{
+	static string Play(string script)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", GameRun.NewDataDir(GameRun.Ann));
+		Host.Start(null);
+		var output = new StringWriter();
+		foreach (string line in script.Split('\n'))
+			Host.Execute(line, output);
+		return output.ToString();
+	}
+
+	[Fact]
+	public void PaidPurchasesGiveCoinsAndRemoveTheAdsAndRestoreFindsThemAgain()
+	{
+		SoomlaStore.MarkPaid("coins_10000");
+		SoomlaStore.MarkPaid(SoomlaManager.REMOVE_ADS_ID);
+		try
+		{
+			string output = Play("wait 3\nclick MainMenu.OnShopBtnClicked\nclick MenuShop.On10000CointClicked\nclick MenuShop.On10000CointClicked\nwait 1\nshow\nclick MenuShop.OnRemoveAdsBtnClicked\nwait 1");
+			Assert.Contains("totalCoin: 10000$", output);
+			Assert.Equal(APIConsts.TRUE, APIConsts.IsRemovedAds);
+
+			APIConsts.IsRemovedAds = APIConsts.FALSE;
+			Host.Execute("click MenuShop.OnRestoreBtnClicked", TextWriter.Null);
+			Assert.Equal(APIConsts.TRUE, APIConsts.IsRemovedAds);
+		}
+		finally
+		{
+			SoomlaStore.MarkPaid("coins_10000", false);
+			SoomlaStore.MarkPaid(SoomlaManager.REMOVE_ADS_ID, false);
+		}
+	}
+
+	[Fact]
+	public void SavedFlagsRoundTripThroughTheCipherAndAnUnreadableOneReadsAsZero()
+	{
+		Play("wait 3");
+		string secret = Utils.Encrypt("1", APIConsts.KEY, APIConsts.IV);
+		Assert.NotEqual("1", secret);
+		Assert.Equal("1", Utils.Decrypt(secret, APIConsts.KEY, APIConsts.IV));
+		Assert.Equal(APIConsts.FALSE, APIConsts.IsRemovedAds);
+		APIConsts.GoldTotal = 250;
+		Assert.Equal(250, APIConsts.GoldTotal);
+		Assert.False(int.TryParse(Utils.Decrypt("not a cipher text", APIConsts.KEY, APIConsts.IV), out _));
+	}
+}
