@@ -159,6 +159,9 @@ public static class Prefabs
 		enemy.deathMatterial = Blank<Material>("Wreck");
 		foreach (string speed in new[] { "NormalRunSpeed", "FastRunSpeed", "AttackRunSpeed" })
 			controllerType.GetField(speed)?.SetValue(enemy, speed == "FastRunSpeed" ? 40f : speed == "NormalRunSpeed" ? 12f : 6f);
+		// TankAIController.Init lifts the tank 2 above its start point: its body sits below the pivot, on the road.
+		if (enemy is TankAIController)
+			root.GetComponent<BoxCollider>().center = new Vector3(0f, -2f, 0f);
 		if (enemy is HelicopterController)
 			((HelicopterController)enemy).IsFansRotating = true;
 		if (kind != EnemyType.Traffic)
@@ -186,7 +189,8 @@ public static class Prefabs
 	{
 		GameObject root = Asset("NukeCopter");
 		NukeCopterController copter = root.AddComponent<NukeCopterController>();
-		copter.vehicleSpeed = 40f;
+		// Fast enough to pass the car (30, 60 on nitro) from 50 behind and drop the bomb on the road ahead.
+		copter.vehicleSpeed = 100f;
 		copter.nukeBomb = Projectile("NukeBomb", true, "Default", ProjectileType.NormalBomb, 0f, Part(root, "NukeBomb", new Vector3(0f, -1f, 0f)));
 		Rigidbody body = copter.nukeBomb.GetComponent<Rigidbody>();
 		body.isKinematic = true;

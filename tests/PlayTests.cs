@@ -1,0 +1,74 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static GameRun;
+
+/// Play in the ActionPhase scene, from the start command: endless mode with the starter car.
+/// The engine seeds Random the same way at every start, so a script plays the same game each time.
+public class PlayTests
+{
+	const string Endless = "wait 3\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\n";
+	const string ToGameOver = "wait 250\n";
+
+	static int Score(string output)
+	{
+		return int.Parse(Regex.Match(Menu(output, "IngameHUDMenuController"), "ScoreText: (\\d+)").Groups[1].Value);
+	}
+
+	[Fact]
+	public void HudShowsThePlayAndPauseStopsIt()
+	{
+		string output = Run(Endless + "wait 10\nshow\nclick IngameHUDMenuController.OnPauseButtonClicked\nwait 5\nshow\n"
+			+ "click IngameMainMenuController.OnBackButtonClicked\nwait 2\nshow\nquit\n", NewDataDir(Ann));
+		string[] times = Regex.Matches(output, "GameTime: (\\S+)").Select(m => m.Groups[1].Value).ToArray();
+		Assert.Equal(new[] { "00:09", "00:11" }, times);
+		Assert.Contains("scene: ActionPhase\nmenu: IngameMainMenuController", output);
+		Assert.Contains("NukeText: 0", Menu(output, "IngameHUDMenuController"));
+	}
+
+	[Fact]
+	public void ThePlayersGunsKillEnemiesForScore()
+	{
+		string idle = Run(Endless + "wait 10\nwait 30\nshow\nquit\n", NewDataDir(Ann));
+		string shooting = Run(Endless + "wait 10\nclick VehicleStandardInput.OnShoot\nwait 30\nshow\nquit\n", NewDataDir(Ann));
+		Assert.Equal(0, Score(idle));
+		Assert.True(Score(shooting) > 0, shooting);
+	}
+
+	[Fact]
+	public void TheNukeKillsTheEnemiesOnTheRoad()
+	{
+		string output = Run(Endless + "wait 19\nset BatMobileController.NukeCount 1\nclick IngameHUDMenuController.OnNukeClicked\nwait 10\nshow\nquit\n", NewDataDir(Ann));
+		Assert.Contains("NukeText: 0", Menu(output, "IngameHUDMenuController"));
+		Assert.True(Score(output) > 0, output);
+	}
+
+	[Fact]
+	public void APickupTurnsTheCarIntoTheMonsterTruckWithItsTimer()
+	{
+		string output = Run(Endless + "wait 52\nclick VehicleStandardInput.OnWheelLeft\nwait 5\nshow\nwait 30\nshow\nquit\n", NewDataDir(Ann));
+		Assert.Contains("effectText: Monster Truck", output);
+		Assert.Contains("effectText: \n", Menu(output, "IngameHUDMenuController"));
+	}
+
+	[Fact]
+	public void GameOverUploadsTheBestTimeAndEveryThirdPlayShowsTheFullScreenAd()
+	{
+		string output = Run(Endless + ToGameOver + "show\nclick IngameGameOverController.OnShareFaceBookButtonClicked\n"
+			+ "click IngameGameOverController.OnRetryButtonClicked\n" + ToGameOver + "click IngameGameOverController.OnRetryButtonClicked\n" + ToGameOver + "quit\n", NewDataDir(Ann));
+		string over = Menu(output, "IngameGameOverController");
+		Match best = Regex.Match(over, "highScoreText: (\\d+):(\\d+)");
+		Assert.Contains("\"ModeID\":2,\"Score\":" + (int.Parse(best.Groups[1].Value) * 60 + int.Parse(best.Groups[2].Value)) + "}", output);
+		Assert.Contains("would post to FACEBOOK", output);
+		Assert.Single(Regex.Matches(output, "interstitial .* shown full screen"));
+		Assert.True(output.IndexOf("shown full screen") > output.LastIndexOf("Start Game"));
+	}
+
+	[Fact]
+	public void HighScoreListShowsTheServersScoresForTheModePlayed()
+	{
+		string output = Run(Endless + ToGameOver + "click IngameGameOverController.OnMainMenuButtonClicked\nwait 3\nclick MainMenu.OnHighScoreBtnClicked\nwait 2\nshow\nquit\n", NewDataDir(Ann));
+		Assert.Contains("getTopHighScoreWithModeID/2", output);
+		Assert.Matches("Name: Ann\n  score: \\d\\d:\\d\\d\\(s\\)", Menu(output, "MenuHighScoreController"));
+	}
+}
