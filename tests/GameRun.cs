@@ -50,10 +50,8 @@ static class GameRun
 	{
 		int start = output.LastIndexOf("menu: " + name + "\n");
 		Xunit.Assert.True(start >= 0, "menu " + name + " never showed:\n" + output);
-		int end = output.IndexOfAny(new[] { '\n' }, start);
-		int next = output.IndexOf("\nscene: ", end);
-		int other = output.IndexOf("\nmenu: ", end);
-		int stop = new[] { next, other, output.Length }.Where(i => i >= 0).Min();
+		int end = output.IndexOf('\n', start);
+		int stop = new[] { output.IndexOf("\nscene: ", end), output.IndexOf("\nmenu: ", end), output.Length }.Where(i => i >= 0).Min();
 		return output.Substring(start, stop - start);
 	}
 }
