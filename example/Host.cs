@@ -1,6 +1,6 @@
 // The host does the engine's part that Unity did: it hands over the project settings, registers the
 // scenes and prefabs, loads the first scene and then runs frames and passes on taps, one typed
-// command a line (see DESIGN.md "The host").
+// command a line.
 using System;
 using System.Globalization;
 using System.IO;

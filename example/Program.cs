@@ -1,5 +1,5 @@
 // The example's start command: `dotnet run --project example [-- --server URL]`, then commands on
-// standard input (DESIGN.md "The host").
+// standard input.
 using System;
 
 public static class Program
