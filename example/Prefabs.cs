@@ -24,7 +24,7 @@ public static class Prefabs
 	{
 		using (XmlReader reader = XmlReader.Create(Path.Combine(AppContext.BaseDirectory, "Resources", "PlayerInfo.xml")))
 			Data = (PlayerInfo)new XmlSerializer(typeof(PlayerInfo)).Deserialize(reader);
-		SoundTemplate = Asset("SoundTemplate", typeof(AudioSource));
+		SoundTemplate = Asset("SoundTemplate", typeof(AudioSource), typeof(SoundOnOffChecker));
 		ScoreCard = Asset("UserScore", typeof(HighScoreUserController));
 		ScoreText = Asset("ScoreText", typeof(TextFlashing));
 		Scenes.Child(ScoreText, "Text").AddComponent<TextMesh>();
@@ -60,8 +60,11 @@ public static class Prefabs
 		{
 			GameObject pub = Asset(type.ToString());
 			pub.AddComponent<Pub>().pubType = type;
+			pub.AddComponent<ObjectRotate>().direction = Vector3.up;
 			Scenes.Box(pub, new Vector3(2f, 2f, 2f), true);
 			Resources.Register("Prefab/Pubs/" + type, Finish(pub));
+			// After Finish, so that the label's cameraToUse gets no placeholder camera: it uses the main camera.
+			Scenes.Child(pub, "Label").AddComponent<ObjectLabel>().GetComponent<GUIText>().text = type.ToString();
 		}
 	}
 
@@ -164,6 +167,8 @@ public static class Prefabs
 			root.GetComponent<BoxCollider>().center = new Vector3(0f, -2f, 0f);
 		if (enemy is HelicopterController)
 			((HelicopterController)enemy).IsFansRotating = true;
+		if (kind == EnemyType.Air)
+			root.AddComponent<SoundOnOffChecker>();
 		if (kind != EnemyType.Traffic)
 		{
 			GameObject gun = Part(root, "Gun", new Vector3(0f, 1f, 0f));

@@ -46,6 +46,7 @@ public static class Scenes
 		GameObject showRoot = new GameObject("ShowCase");
 		ShowCaseController show = showRoot.AddComponent<ShowCaseController>();
 		show.carShowcase = Child(showRoot, "CarShowcase");
+		show.carShowcase.AddComponent<ShowCaseRotation>();
 		show.weaponShowcase = Child(showRoot, "WeaponShowcase");
 		show.cars = Prefabs.Data.carInfo.Select(c => Child(show.carShowcase, c.carname)).ToArray();
 		show.weapons = Enumerable.Range(0, Prefabs.Data.carInfo.Max(c => c.weapon.Length))
