@@ -71,7 +71,7 @@ public static class Host
 					Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture));
 					break;
 				case "click":
-					Click(p[1], p.Length > 2 ? p[2] : null);
+					Click(p[1]);
 					break;
 				case "set":
 					Set(p[1], p.Length > 2 ? p[2] : "");
@@ -96,21 +96,19 @@ public static class Host
 		output.Flush();
 	}
 
-	/// <summary>As a button's On Click: a public method of the loaded active component of that type.</summary>
-	static void Click(string target, string argument)
+	/// <summary>As a button's On Click: a public method without arguments of the loaded active menu or input component of that type.</summary>
+	static void Click(string target)
 	{
 		int dot = target.LastIndexOf('.');
 		Type type = FindType(target.Substring(0, dot));
-		MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
-			.Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Count(a => !a.IsOptional) <= (argument == null ? 0 : 1))
-			.OrderByDescending(m => m.GetParameters().Length).FirstOrDefault()
-			?? throw new MissingMethodException("no public method " + target);
-		ParameterInfo[] ps = method.GetParameters();
-		object[] args = ps.Select((a, i) => i == 0 && argument != null ? Convert(argument, a.ParameterType) : a.DefaultValue).ToArray();
-		method.Invoke(Find(type), args);
+		if (!typeof(BaseMenuController).IsAssignableFrom(type) && type != typeof(MainMenuManager) && type != typeof(IngameMenuManager) && type != typeof(VehicleStandardInput))
+			throw new InvalidOperationException(type.Name + " takes no taps");
+		MethodInfo method = type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)
+			?? throw new MissingMethodException("no public method without arguments " + target);
+		method.Invoke(Find(type), null);
 	}
 
-	/// <summary>Walks fields and properties from a loaded component and sets the last.</summary>
+	/// <summary>Walks fields and properties from a loaded component and sets the last, which must be what a player enters: an InputField's text or a joystick axis.</summary>
 	static void Set(string path, string value)
 	{
 		string[] names = path.Split('.');
@@ -123,6 +121,8 @@ public static class Host
 			PropertyInfo p = f == null ? t.GetProperty(names[i], flags) : null;
 			if (f == null && p == null)
 				throw new MissingMemberException(t.Name, names[i]);
+			if (i == names.Length - 1 && !(obj is InputField && names[i] == "text" || obj is ETCJoystick.Axis))
+				throw new InvalidOperationException(t.Name + "." + names[i] + " is not entered by the player");
 			if (i < names.Length - 1)
 				obj = f != null ? f.GetValue(obj) : p.GetValue(obj);
 			else if (f != null)
@@ -175,8 +175,6 @@ public static class Host
 	{
 		if (type == typeof(string))
 			return value;
-		if (type.IsEnum)
-			return Enum.Parse(type, value, true);
 		return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 }

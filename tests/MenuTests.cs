@@ -59,6 +59,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void CommandsReachNoFurtherThanAPlayersTaps()
+	{
+		string output = Run(Start + "click SoomlaManager.TakeItem -100000\nset AdsManager.IsInitialized false\nclick MainMenu.OnShopBtnClicked\nshow\nquit\n", NewDataDir(Ann));
+		Assert.Contains("error: click SoomlaManager.TakeItem -100000: ", output);
+		Assert.Contains("error: set AdsManager.IsInitialized false: ", output);
+		Assert.Contains("totalCoin: 0$", Menu(output, "MenuShop"));
+	}
+
+	[Fact]
 	public void GarageBuysACarWithCoinsAndThenSelectsIt()
 	{
 		string output = Run(Start + "click MainMenu.OnGarageButtonClicked\nclick MenuGarageController.OnNextButtonClicked\nclick MenuGarageController.OnBuyButtonClicked\nwait 5\nshow\n"

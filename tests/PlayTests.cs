@@ -38,9 +38,13 @@ public class PlayTests
 	[Fact]
 	public void TheNukeKillsTheEnemiesOnTheRoad()
 	{
-		string output = Run(Endless + "wait 19\nset BatMobileController.NukeCount 1\nclick IngameHUDMenuController.OnNukeClicked\nwait 10\nshow\nquit\n", NewDataDir(Ann));
-		Assert.Contains("NukeText: 0", Menu(output, "IngameHUDMenuController"));
-		Assert.True(Score(output) > 0, output);
+		// A Nuke pickup drops one lane left of the car about 71 s into the run.
+		string pickup = Endless + "wait 10\nclick VehicleStandardInput.OnShoot\nwait 59\nclick VehicleStandardInput.OnWheelLeft\nwait 10\n";
+		string kept = Run(pickup + "wait 10\nshow\nquit\n", NewDataDir(Ann));
+		string fired = Run(pickup + "click IngameHUDMenuController.OnNukeClicked\nwait 10\nshow\nquit\n", NewDataDir(Ann));
+		Assert.Contains("NukeText: 1", Menu(kept, "IngameHUDMenuController"));
+		Assert.Contains("NukeText: 0", Menu(fired, "IngameHUDMenuController"));
+		Assert.True(Score(fired) > Score(kept), fired);
 	}
 
 	[Fact]
