@@ -103,8 +103,9 @@ public static class Host
 		Type type = FindType(target.Substring(0, dot));
 		if (!typeof(BaseMenuController).IsAssignableFrom(type) && type != typeof(MainMenuManager) && type != typeof(IngameMenuManager) && type != typeof(VehicleStandardInput))
 			throw new InvalidOperationException(type.Name + " takes no taps");
-		MethodInfo method = type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)
-			?? throw new MissingMethodException("no public method without arguments " + target);
+		MethodInfo method = type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
+		if (method == null || method.DeclaringType.Assembly != type.Assembly)
+			throw new MissingMethodException("no public method without arguments of the game's " + target);
 		method.Invoke(Find(type), null);
 	}
 
