@@ -56,14 +56,13 @@ namespace UnityEngine
 		internal void Stop() { done = true; owner.coroutines.Remove(this); }
 	}
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Time
 	{
 		internal const float Step = 1f / 30f;
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		/// <summary>Unity's default physics step (0.02 s); AddForce uses it, as one Unity physics step would.</summary>
 		public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -92,7 +91,6 @@ namespace UnityEngine
 		public static void Step()
 		{
 			SceneManagement.SceneManager.ApplyPending();
-			Time.unscaledDeltaTime = Time.Step;
 			Time.deltaTime = Time.Step * Time.timeScale;
 			Time.realtimeSinceStartup += Time.Step;
 			Time.time += Time.deltaTime;
@@ -139,7 +137,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); deferred.Clear();
 			loading = 0; inFrame = false;
 			QuitRequested = HasQuit = false;
-			Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
 			Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
 			Resources.Clear();
 			SceneManagement.SceneManager.Clear();
@@ -396,7 +394,7 @@ namespace UnityEngine
 		#endregion
 
 		#region Instantiate
-		internal static Object Instantiate(Object original, Vector3? pos, Quaternion? rot, Transform parent, bool worldStays)
+		internal static Object Instantiate(Object original, Vector3? pos, Quaternion? rot)
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -407,12 +405,7 @@ namespace UnityEngine
 			root.suppressed = true;
 			foreach (var kv in map) if (kv.Key is Component sc && !(kv.Key is Transform)) CopyFields(sc, (Component)kv.Value, map);
 			Transform t = root.transform, st = src.transform;
-			if (parent != null && !worldStays) t.SetParent(parent, false);
-			else
-			{
-				t.position = st.position; t.rotation = st.rotation;
-				if (parent != null) t.SetParent(parent, true);
-			}
+			t.position = st.position; t.rotation = st.rotation;
 			if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
 			root.suppressed = loading > 0;
 			RefreshTree(root);
@@ -427,11 +420,9 @@ namespace UnityEngine
 			g.layer = src.layer;
 			g.SetTagUnchecked(src.tag);
 			map[src] = g;
-			if (src.transform is RectTransform) g.AddComponent(typeof(RectTransform));
 			Transform t = g.transform, st = src.transform;
 			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
 			map[st] = t;
-			if (st is RectTransform srt) CopyFields(srt, t, map);
 			foreach (var c in src.components)
 			{
 				if (c is Transform) continue;

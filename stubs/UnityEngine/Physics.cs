@@ -6,13 +6,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public bool useGravity = true, isKinematic;
-		public float mass = 1f, drag;
+		public float mass = 1f;
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			if (isKinematic) return;
@@ -22,14 +22,6 @@ namespace UnityEngine
 		}
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
 		public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeForce(new Vector3(x, y, z), mode); }
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-		{
-			if (isKinematic) return;
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse) torque /= mass;
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) torque *= Time.fixedDeltaTime;
-			angularVelocity += torque;
-		}
-		public void MovePosition(Vector3 position) { transform.position = position; }
 	}
 
 	public class Collider : Component
@@ -45,26 +37,10 @@ namespace UnityEngine
 		public Vector3 center, size = Vector3.one;
 		internal override Bounds LocalBox { get { return new Bounds(center, size); } }
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * radius * 2f); } }
-	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
-		internal override Bounds LocalBox { get { var s = Vector3.one * radius * 2f; s[direction] = Mathf.Max(height, radius * 2f); return new Bounds(center, s); } }
-	}
-	/// <summary>No meshes here: a unit box through the transform.</summary>
-	public class MeshCollider : Collider { public bool convex; }
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Vector3 point;
 	}
 
 	public class Collision
@@ -73,7 +49,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get; internal set; }
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
@@ -83,14 +58,11 @@ namespace UnityEngine
 		static readonly string[] names = new string[32];
 		static LayerMask() { Define(0, "Default"); Define(1, "TransparentFX"); Define(2, "Ignore Raycast"); Define(4, "Water"); Define(5, "UI"); }
 		int m_Mask;
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
 		public static implicit operator int(LayerMask m) { return m.m_Mask; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { m_Mask = v }; }
 		/// <summary>Stand-in host API: names a layer (the host reads them from ProjectSettings/TagManager.txt).</summary>
 		public static void Define(int layer, string name) { names[layer] = name; }
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
-		public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
 	}
 
 	public static class Physics
@@ -102,7 +74,6 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static Dictionary<Collider, Bounds> lastBounds = new Dictionary<Collider, Bounds>();
 		static readonly HashSet<(Collider, Collider)> ignoredPairs = new HashSet<(Collider, Collider)>();
-		static readonly bool[,] ignoredLayers = new bool[32, 32];
 
 		internal static void Added(Component c) { if (c is Collider col) colliders.Add(col); else if (c is Rigidbody rb) bodies.Add(rb); }
 		internal static void Removed(Component c)
@@ -112,10 +83,9 @@ namespace UnityEngine
 			colliders.Remove(col);
 			ignoredPairs.RemoveWhere(p => ReferenceEquals(p.Item1, col) || ReferenceEquals(p.Item2, col));
 		}
-		internal static void Clear() { colliders.Clear(); bodies.Clear(); touching.Clear(); lastBounds.Clear(); ignoredPairs.Clear(); Array.Clear(ignoredLayers, 0, ignoredLayers.Length); }
+		internal static void Clear() { colliders.Clear(); bodies.Clear(); touching.Clear(); lastBounds.Clear(); ignoredPairs.Clear(); }
 
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { if (ignore) { ignoredPairs.Add((a, b)); ignoredPairs.Add((b, a)); } else { ignoredPairs.Remove((a, b)); ignoredPairs.Remove((b, a)); } }
-		public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { ignoredLayers[a, b] = ignoredLayers[b, a] = ignore; }
 
 		internal static Bounds WorldBox(Transform t, Bounds local)
 		{
@@ -127,7 +97,7 @@ namespace UnityEngine
 
 		static bool Active(Collider c) { return !c.destroyed && c.enabled && c.gameObject.live; }
 
-		/// <summary>One physics step: bodies move by velocity (gravity, drag), then bounds that start, keep or stop
+		/// <summary>One physics step: bodies move by velocity (gravity), then bounds that start, keep or stop
 		/// overlapping send OnCollision/OnTrigger Enter, Stay and Exit; a moving body is pushed out of static ones.</summary>
 		internal static void Simulate(float dt)
 		{
@@ -135,10 +105,7 @@ namespace UnityEngine
 			{
 				if (rb.destroyed || rb.isKinematic || !rb.gameObject.live) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
-				if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
 				rb.transform.position += rb.velocity * dt;
-				Vector3 w = rb.angularVelocity;
-				if (w.sqrMagnitude > 1e-10f) rb.transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * rb.transform.rotation;
 			}
 
 			// Each box also covers where the collider was last frame, so fast movers do not pass through things.
@@ -162,7 +129,7 @@ namespace UnityEngine
 				{
 					Collider a = active[i], b = active[j];
 					Rigidbody ra = bodiesOf[i], rbb = bodiesOf[j];
-					if (ra == rbb || ignoredLayers[a.gameObject.layer, b.gameObject.layer] || ignoredPairs.Contains((a, b)) || !boxes[i].Intersects(boxes[j])) continue;
+					if (ra == rbb || ignoredPairs.Contains((a, b)) || !boxes[i].Intersects(boxes[j])) continue;
 					now.Add((a, b));
 					if (!a.isTrigger && !b.isTrigger) PushOut(a, ra, b, rbb);
 					events.Add((a, b, touching.Contains((a, b)) || touching.Contains((b, a)) ? "Stay" : "Enter"));
@@ -208,14 +175,13 @@ namespace UnityEngine
 
 		static Collision MakeCollision(Collider self, Collider other)
 		{
-			Rigidbody rs = self.destroyed ? null : self.attachedRigidbody, ro = other.destroyed ? null : other.attachedRigidbody;
+			Rigidbody ro = other.destroyed ? null : other.attachedRigidbody;
 			Bounds a = self.bounds, b = other.bounds;
 			Vector3 point = (Vector3.Max(a.min, b.min) + Vector3.Min(a.max, b.max)) * 0.5f;
 			return new Collision
 			{
 				collider = other, rigidbody = ro,
-				relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero),
-				contacts = new[] { new ContactPoint { point = point, normal = (a.center - b.center).normalized, thisCollider = self, otherCollider = other } }
+				contacts = new[] { new ContactPoint { point = point } }
 			};
 		}
 
@@ -236,27 +202,20 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
-		public bool orthographic;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		internal static readonly List<Camera> all = new List<Camera>();
 		internal override void OnLive(bool live) { if (live) all.Add(this); else all.Remove(this); }
 		/// <summary>The first running, enabled camera tagged MainCamera.</summary>
 		public static Camera main { get { return all.FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
 
-		float HalfHeight(float depth) { return orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
+		float HalfHeight(float depth) { return depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float h = HalfHeight(v.z);
 			if (Mathf.Abs(h) < 1e-6f) h = 1e-6f;
 			return new Vector3(v.x / (h * aspect) * 0.5f + 0.5f, v.y / h * 0.5f + 0.5f, v.z);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 p) { Vector3 v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
-		public Vector3 ScreenToWorldPoint(Vector3 s)
-		{
-			float h = HalfHeight(s.z);
-			return transform.position + transform.rotation * new Vector3((s.x / Screen.width - 0.5f) * 2f * h * aspect, (s.y / Screen.height - 0.5f) * 2f * h, s.z);
 		}
 	}
 
@@ -268,11 +227,6 @@ namespace UnityEngine
 			Transform t = camera.transform;
 			Vector3 p = t.position, f = t.forward, r = t.right, u = t.up;
 			Vector3 nearC = p + f * camera.nearClipPlane, farC = p + f * camera.farClipPlane;
-			if (camera.orthographic)
-			{
-				float h = camera.orthographicSize, w = h * camera.aspect;
-				return new[] { new Plane(r, p - r * w), new Plane(-r, p + r * w), new Plane(u, p - u * h), new Plane(-u, p + u * h), new Plane(f, nearC), new Plane(-f, farC) };
-			}
 			float tanV = Mathf.Tan(camera.fieldOfView * 0.5f * Mathf.Deg2Rad), tanH = tanV * camera.aspect;
 			return new[]
 			{

@@ -17,24 +17,17 @@ namespace UnityEngine
 	{
 		static void Write(string prefix, object message) { Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString())); }
 		public static void Log(object message) { Write("", message); }
-		public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Error: ", exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 	}
 
-	public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum NetworkReachability { ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum AndroidActivityIndicatorStyle { Small = 2 }
 
 	public static class Application
 	{
-		public static RuntimePlatform platform { get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string version { get { return "1.0"; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		/// <summary>UNITY_PERSISTENT_DATA_PATH when set, else unity3d/DefaultCompany/heavyweapon under the user's local application data.</summary>
 		public static string persistentDataPath
@@ -80,21 +73,12 @@ namespace UnityEngine
 
 	public static class Handheld { public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { } }
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323 }
+	public enum KeyCode { Escape = 27 }
 
 	/// <summary>No input device: nothing is ever pressed.</summary>
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetButton(string buttonName) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
 	}
 
 	/// <summary>Kept in memory, loaded lazily from PlayerPrefs.json under Application.persistentDataPath; Save writes it.</summary>
@@ -122,9 +106,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { var s = Get(key, "int"); return s == null ? defaultValue : int.Parse(s, CultureInfo.InvariantCulture); }
 		public static float GetFloat(string key, float defaultValue = 0f) { var s = Get(key, "float"); return s == null ? defaultValue : float.Parse(s, CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "string") ?? defaultValue; }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { Data.Remove(key); }
-		public static void DeleteAll() { Data.Clear(); }
 		public static void Save()
 		{
 			var d = Data;
@@ -148,7 +129,6 @@ namespace UnityEngine
 			if (asset is GameObject) Object.MarkAsAsset(asset);
 		}
 		internal static void Clear() { assets.Clear(); }
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		/// <summary>An AudioClip path that is not registered gives a blank clip named after it.</summary>
 		public static Object Load(string path, Type systemTypeInstance)
@@ -162,7 +142,6 @@ namespace UnityEngine
 			return clip;
 		}
 		/// <summary>Every asset of the type registered at the path or under "path/...".</summary>
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
@@ -174,20 +153,17 @@ namespace UnityEngine
 
 	/// <summary>Performs the HTTP request for real (HttpClient, 5 s timeout), synchronously in the constructor: GET, or
 	/// POST when a body is given. error is null on success, else the status ("404 Not Found") or the failure's message.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
-		public string url { get; private set; }
 		public byte[] bytes { get; private set; } = new byte[0];
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 
 		public WWW(string url) : this(url, null, null) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
-			this.url = url;
 			try
 			{
 				using (var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url))
@@ -213,7 +189,6 @@ namespace UnityEngine
 			}
 			catch (Exception e) { error = e is TaskCanceledException ? "Request timeout" : (e.InnerException ?? e).Message; }
 		}
-		public void Dispose() { }
 	}
 
 	/// <summary>A real ICMP ping (System.Net.NetworkInformation) on a background task; env PING_HOST, when set, replaces

@@ -1,5 +1,5 @@
 // Stand-in for the EVP (Edy's Vehicle Physics) plug-in's VehicleAudio: loops the engine sound on
-// engine.audioSource (added when none is set) with its pitch rising with the vehicle's speed.
+// engine.audioSource (added when none is set).
 using UnityEngine;
 
 namespace EVP
@@ -10,25 +10,16 @@ namespace EVP
 		public class Engine
 		{
 			public AudioSource audioSource;
-			public float basePitch = 1f;
 		}
 
 		public Engine engine = new Engine();
-		VehicleController vehicle;
 
 		void Start()
 		{
-			vehicle = GetComponent<VehicleController>();
 			if (engine.audioSource == null)
 				engine.audioSource = gameObject.AddComponent<AudioSource>();
 			engine.audioSource.loop = true;
 			engine.audioSource.Play();
-		}
-
-		void Update()
-		{
-			if (vehicle != null)
-				engine.audioSource.pitch = engine.basePitch + vehicle.speed / vehicle.maxSpeed;
 		}
 	}
 }

@@ -15,18 +15,14 @@ namespace Soomla
 	public abstract class Reward
 	{
 		public string ID;
-		public string Name;
-		public bool Owned;
 
 		protected Reward(string id, string name)
 		{
 			ID = id;
-			Name = name;
 		}
 
 		public void Give()
 		{
-			Owned = true;
 			SoomlaUtils.LogDebug("Soomla Reward", "given " + ID);
 		}
 	}

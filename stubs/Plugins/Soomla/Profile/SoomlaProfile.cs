@@ -20,8 +20,6 @@ namespace Soomla.Profile
 
 	public class UserProfile
 	{
-		public Provider Provider;
-		public string ProfileId;
 	}
 
 	public static class ProfileEvents
@@ -53,7 +51,7 @@ namespace Soomla.Profile
 		{
 			loggedIn.Add(provider);
 			Debug.Log("SoomlaProfile: logged in to " + provider);
-			ProfileEvents.OnLoginFinished(new UserProfile { Provider = provider, ProfileId = "local" }, false, payload);
+			ProfileEvents.OnLoginFinished(new UserProfile(), false, payload);
 		}
 
 		public static void Logout(Provider provider)

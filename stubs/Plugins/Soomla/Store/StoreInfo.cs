@@ -6,12 +6,10 @@ namespace Soomla.Store
 {
 	public class VirtualItem
 	{
-		public string Name;
 		public string ID;
 
 		public VirtualItem(string name, string itemId)
 		{
-			Name = name;
 			ID = itemId;
 		}
 
