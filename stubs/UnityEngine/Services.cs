@@ -29,13 +29,13 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		/// <summary>UNITY_PERSISTENT_DATA_PATH when set, else unity3d/DefaultCompany/heavyweapon under the user's local application data.</summary>
+		/// <summary>UNITY_PERSISTENT_DATA_PATH when set, else unity3d/DefaultCompany/game under the user's local application data.</summary>
 		public static string persistentDataPath
 		{
 			get
 			{
 				string p = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-				if (string.IsNullOrEmpty(p)) p = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity3d", "DefaultCompany", "heavyweapon");
+				if (string.IsNullOrEmpty(p)) p = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity3d", "DefaultCompany", "game");
 				Directory.CreateDirectory(p);
 				return p;
 			}
@@ -192,26 +192,22 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real ICMP ping (System.Net.NetworkInformation) on a background task; env PING_HOST, when set, replaces
-	/// the address asked for. The constructor waits up to a second for the answer; time is -1 on failure.</summary>
+	/// the address asked for. The constructor waits up to a second for the answer; isDone turns true only when a reply
+	/// comes, so a ping that gets none is never done.</summary>
 	public sealed class Ping
 	{
-		readonly Task task;
-		public string ip { get; private set; }
-		public int time { get; private set; } = -1;
-		public bool isDone { get { return task.IsCompleted; } }
+		volatile bool replied;
+		public bool isDone { get { return replied; } }
 		public Ping(string address)
 		{
 			string host = Environment.GetEnvironmentVariable("PING_HOST");
-			ip = string.IsNullOrEmpty(host) ? address : host;
-			task = Task.Run(() =>
+			string ip = string.IsNullOrEmpty(host) ? address : host;
+			Task task = Task.Run(() =>
 			{
 				try
 				{
 					using (var p = new System.Net.NetworkInformation.Ping())
-					{
-						var reply = p.Send(ip, 2000);
-						if (reply.Status == System.Net.NetworkInformation.IPStatus.Success) time = (int)reply.RoundtripTime;
-					}
+						replied = p.Send(ip, 2000).Status == System.Net.NetworkInformation.IPStatus.Success;
 				}
 				catch (Exception) { }
 			});
