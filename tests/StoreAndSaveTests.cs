@@ -56,13 +56,13 @@ public class StoreAndSaveTests
 	public void TheShowcaseAndPickupsTurnPickupsShowTheirKindAndATemplateSoundStartsMutedWhileSoundIsOff()
 	{
 		Play("wait 3\nclick MainMenu.OnOptionBtnClicked\nclick MenuOption.OnSoundBtnClicked\nclick MenuOption.OnBackBtnClicked\nclick MainMenu.OnGarageButtonClicked\nwait 1");
-		Assert.True(UnityEngine.Object.FindObjectOfType<ShowCaseRotation>().transform.rotation != UnityEngine.Quaternion.identity);
+		Assert.NotEqual(UnityEngine.Quaternion.identity, UnityEngine.Object.FindObjectsOfType<ShowCaseRotation>()[0].transform.rotation);
 		Assert.True(((UnityEngine.GameObject)UnityEngine.Object.Instantiate(Prefabs.SoundTemplate)).GetComponent<UnityEngine.AudioSource>().mute);
 
 		foreach (string line in "click MenuGarageController.OnBackButtonClicked\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\nwait 14".Split('\n'))
 			Host.Execute(line, TextWriter.Null);
-		ObjectLabel label = UnityEngine.Object.FindObjectOfType<ObjectLabel>();
+		ObjectLabel label = UnityEngine.Object.FindObjectsOfType<ObjectLabel>()[0];
 		Assert.Equal(label.transform.parent.GetComponent<Pub>().pubType.ToString(), label.Text);
-		Assert.True(label.transform.parent.rotation != UnityEngine.Quaternion.identity);
+		Assert.NotEqual(UnityEngine.Quaternion.identity, label.transform.parent.rotation);
 	}
 }
