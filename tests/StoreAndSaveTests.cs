@@ -11,6 +11,12 @@ public class StoreAndSaveTests
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", GameRun.NewDataDir(GameRun.Ann));
 		Host.Start(null);
+		return Execute(script);
+	}
+
+	/// Goes on with the game that Play started.
+	static string Execute(string script)
+	{
 		var output = new StringWriter();
 		foreach (string line in script.Split('\n'))
 			Host.Execute(line, output);
@@ -59,8 +65,7 @@ public class StoreAndSaveTests
 		Assert.NotEqual(UnityEngine.Quaternion.identity, UnityEngine.Object.FindObjectsOfType<ShowCaseRotation>()[0].transform.rotation);
 		Assert.True(((UnityEngine.GameObject)UnityEngine.Object.Instantiate(Prefabs.SoundTemplate)).GetComponent<UnityEngine.AudioSource>().mute);
 
-		foreach (string line in "click MenuGarageController.OnBackButtonClicked\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\nwait 14".Split('\n'))
-			Host.Execute(line, TextWriter.Null);
+		Execute("click MenuGarageController.OnBackButtonClicked\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\nwait 14");
 		ObjectLabel label = UnityEngine.Object.FindObjectsOfType<ObjectLabel>()[0];
 		Assert.Equal(label.transform.parent.GetComponent<Pub>().pubType.ToString(), label.Text);
 		Assert.NotEqual(UnityEngine.Quaternion.identity, label.transform.parent.rotation);
