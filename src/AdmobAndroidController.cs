@@ -105,9 +105,10 @@ public class AdmobAndroidController : BaseAdmobController
         try
         {
             string adID = ADMOB_APP_IDS["FullScreen"];            
-            // Each call builds a fresh InterstitialAd and starts loading it, replacing the
-            // previous reference. Handlers are attached before LoadAd so the load events are not
-            // missed.
+            // Each call destroys the previous InterstitialAd, then builds a fresh one and starts
+            // loading it. Handlers are attached before LoadAd so the load events are not missed.
+            if (interstitial != null)
+                interstitial.Destroy();
             interstitial = new InterstitialAd(adID);            
             
             interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
@@ -143,8 +144,7 @@ public class AdmobAndroidController : BaseAdmobController
     {
 		try {
 			
-			bannerView.Hide();
-            bannerView.Destroy();
+			interstitial.Destroy();
 
 		} catch (Exception e) {
 			Debug.Log(e.Message);
@@ -166,7 +166,10 @@ public class AdmobAndroidController : BaseAdmobController
 	public override void CreateVideo ()
 	{
 		string adID = ADMOB_APP_IDS["Video"];
-		// Each call builds and loads a new ad. Exceptions here are not caught.
+		// Each call destroys the previous ad, then builds and loads a new one. Exceptions here are
+		// not caught.
+		if (videoView != null)
+			videoView.Destroy();
 		videoView = new InterstitialAd(adID);
 		
 		// Register for ad events.    

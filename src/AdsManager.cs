@@ -21,8 +21,8 @@ public class AdsManager : MonoBehaviour
 
     /// <summary>
     /// After 0.1 s, IsInitialized is set whether or not ads were removed. The startup scene change
-    /// in GameHelper waits for this flag. If reading the server ad data throws, the flag stays
-    /// false and the error is logged.
+    /// in GameHelper waits for this flag. If reading the server ad data throws, the error is logged
+    /// and the flag is set all the same, so the ads keep their own keys.
     /// </summary>
     public IEnumerator InitAds()
     {
@@ -49,6 +49,7 @@ public class AdsManager : MonoBehaviour
         catch (Exception e)
         {
             Debug.LogError(e.Message);
+            IsInitialized = true;
         }
     }
 

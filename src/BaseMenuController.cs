@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of every menu. A hidden menu stays active (MenuShop drops its store events in OnDisable and
-/// Start runs once), so showing is the IsShowing flag that the fades set.
+/// Base of every menu. A hidden menu stays active (Start runs once), so showing is the IsShowing
+/// flag that the fades set.
 /// </summary>
 public class BaseMenuController : MonoBehaviour
 {

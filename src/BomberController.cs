@@ -20,6 +20,7 @@ public class BomberController : EnemyController
   public override void Init()
   {
     base.Init();
+    this.IsGroundExplosion = false;
     // The target is set at once, but the weapon and the first run wait one second in LateInit.
     this.StartCoroutine(this.LateInit());
   }
@@ -128,10 +129,12 @@ public class BomberController : EnemyController
   {
     try
     {
-      // The flag keeps the ground explosion and its effects to a single play.
+      // The flag keeps the ground explosion and its effects to a single play a flight; Init clears it.
+      // A bomber already shot down does not die again.
       if (other.gameObject.layer == LayerMask.NameToLayer("Ground") && !this.IsGroundExplosion)
       {
-        this.Death();
+        if (!this.IsDeath)
+          this.Death();
         this.engine.Stop();
         this.explosion.Play();
         GameHelper.Instance.ParticleManager.CloneDeathEffect(((Component) this).transform.position, "Particle", 1, 5f, (GameObject) null);

@@ -128,7 +128,7 @@ public class BoneShakerController : EnemyController
     try
     {
       // Player contact kills this enemy only while objNormalCar is inactive.
-      if (other.gameObject.layer != LayerMask.NameToLayer("Player") || GameManager.Instance.player.objNormalCar.activeSelf)
+      if (other.gameObject.layer != LayerMask.NameToLayer("Player") || GameManager.Instance.player.objNormalCar.activeSelf || this.IsDeath)
         return;
       this.Death();
     }

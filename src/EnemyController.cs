@@ -103,7 +103,7 @@ public class EnemyController : MonoBehaviour
   {
     try
     {
-      if (other.gameObject.layer != LayerMask.NameToLayer("Player") || GameManager.Instance.player.objNormalCar.activeSelf)
+      if (other.gameObject.layer != LayerMask.NameToLayer("Player") || GameManager.Instance.player.objNormalCar.activeSelf || this.IsDeath)
         return;
       this.Death();
     }

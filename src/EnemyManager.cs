@@ -74,9 +74,9 @@ public class EnemyManager : MonoBehaviour {
         {
             if (this.enemys != null)
             {
-                foreach (GameObject enemyObject in this.enemys)
+                foreach (DictionaryEntry enemyEntry in this.enemys)
                 {
-                    TrashMan.despawn(enemyObject);
+                    TrashMan.despawn((GameObject)enemyEntry.Value);
                 }
                 this.enemys.Clear();
             }
@@ -133,6 +133,7 @@ public class EnemyManager : MonoBehaviour {
 		GameObject closest = null;
 		// Enemies 100000 units or more away can never become the target.
 		float minDistance = 100000f;
+		float minAirDistance = 100000f;
 		foreach (object obj in this.enemys)
 		{
 			GameObject enemyObject = (GameObject)((DictionaryEntry)obj).Value;
@@ -149,8 +150,9 @@ public class EnemyManager : MonoBehaviour {
 						minDistance = distance;
 						closest = enemyObject;
 					}
-					if (enemy.enemyType == EnemyType.Air)
+					if (enemy.enemyType == EnemyType.Air && minAirDistance > distance)
 					{
+						minAirDistance = distance;
 						closestAir = enemyObject;
 					}
 				}
@@ -224,12 +226,8 @@ public class EnemyManager : MonoBehaviour {
                 }
                 for (int j = 0; j < itemlevel.waves.Length; j++)
                 {
-                    Wave currentwave = null;
-                    for (int k = 0; k < itemlevel.waves.Length; k++)
-                    {
-                        currentwave = itemlevel.waves[k];                            
-                        yield return StartCoroutine(CreateWaveEnemy(currentwave));
-                    }
+                    Wave currentwave = itemlevel.waves[j];
+                    yield return StartCoroutine(CreateWaveEnemy(currentwave));
                 }
             }
 		}
@@ -239,16 +237,18 @@ public class EnemyManager : MonoBehaviour {
     /// <summary>
     /// All spawners of the wave start at once, each with its own starttime. The wave then holds
     /// until wave.Interval has elapsed, checked before each 1 s wait. For example, Interval 4.5
-    /// sees 5 at t=5 and leaves at about t=6, while Interval 0 returns at once.
+    /// sees 5 at t=5 and leaves at about t=6, while Interval 0 returns at once. Spawners still
+    /// running then are stopped.
     /// </summary>
     private IEnumerator CreateWaveEnemy(Wave wave)
     {
         float startime = Time.time;
         float interval = 0;
         Debug.Log("Start CreateWaveEnemy with interval:" + wave.Interval);
+        IEnumerator[] spawners = new IEnumerator[wave.enemys.Length];
         for (int i = 0; i < wave.enemys.Length; i++)
         {
-            this.StartCoroutine(CreateEnemy(wave.enemys[i]));
+            this.StartCoroutine(spawners[i] = CreateEnemy(wave.enemys[i]));
         }
 
         while (interval < wave.Interval)
@@ -259,7 +259,7 @@ public class EnemyManager : MonoBehaviour {
 
         for (int i = 0; i < wave.enemys.Length; i++)
         {
-            StopCoroutine(CreateEnemy(wave.enemys[i]));
+            StopCoroutine(spawners[i]);
         }
 
         Debug.Log("End CreateWaveEnemy with interval:" + wave.Interval);
@@ -310,6 +310,7 @@ public class EnemyManager : MonoBehaviour {
         enemyType = enemy.enemyType;
         while (temp.quantity > 0 && APIConsts.gamestatus == 1)
 		{
+            position = Vector3.zero;
 			if (enemy.enemyType == EnemyType.Air)
 			{
                 // Air enemies use air slots, while ground and traffic enemies share the ground
@@ -403,12 +404,8 @@ public class EnemyManager : MonoBehaviour {
                 currentLevel = itemlevel;
                 for (int j = 0; j < itemlevel.waves.Length; j++)
                 {
-                    Wave currentwave = null;
-                    for (int k = 0; k < itemlevel.waves.Length; k++)
-                    {
-                        currentwave = itemlevel.waves[k];
-                        yield return StartCoroutine(CreateWaveEnemy(currentwave));
-                    }
+                    Wave currentwave = itemlevel.waves[j];
+                    yield return StartCoroutine(CreateWaveEnemy(currentwave));
                 }
             }
 		}

@@ -16,6 +16,7 @@ public class GameManager : MonoBehaviour {
 
 	public GameObject NitroEffect;
 	private float gameStartTime;
+	private float gameOverTime;
 	[HideInInspector] public bool IsInitialized;
 	[HideInInspector] public int score;
 
@@ -27,10 +28,10 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Counts from the moment StartGame begins, so it includes environment loading and the
-	/// four-second countdown.
+	/// four-second countdown, and stops at game over.
 	/// </summary>
 	public float ElapsedTime {
-		get {return Time.time - gameStartTime;}
+		get {return (gameOverTime > 0 ? gameOverTime : Time.time) - gameStartTime;}
 	}
 
 	void Awake() 
@@ -131,6 +132,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public void GameOver() {
+		gameOverTime = Time.time;
 		// Only enemies parented under this object and active are found and sent to fast run.
 		EnemyController[] enemies = GetComponentsInChildren<EnemyController>();
 		foreach(EnemyController enemy in enemies) {

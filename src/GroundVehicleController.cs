@@ -167,7 +167,7 @@ public class GroundVehicleController : EnemyController
         {
             // Only the Player layer counts here. The vehicle dies when objNormalCar is inactive,
             // and otherwise this does nothing.
-            if (other.gameObject.layer == LayerMask.NameToLayer("Player"))
+            if (other.gameObject.layer == LayerMask.NameToLayer("Player") && !IsDeath)
             {
                 if (!GameManager.Instance.player.objNormalCar.activeSelf)
                 {

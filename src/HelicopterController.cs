@@ -32,6 +32,7 @@ public class HelicopterController : EnemyController
     public override void Init()
     {
         base.Init();      
+        IsGroundExplosion = false;
         rootObject = this.gameObject;
         StartCoroutine(LateInit());
         // target is set at once, while weapon waits 1 s. Update can call LookAt on target within
@@ -194,10 +195,12 @@ public class HelicopterController : EnemyController
     {
         try
         {
-            // IsGroundExplosion makes the ground crash effects play only once.
+            // IsGroundExplosion makes the ground crash effects play only once; a helicopter already
+            // shot down does not die again.
             if (other.gameObject.layer == LayerMask.NameToLayer("Ground") && !IsGroundExplosion)
             {
-                Death();
+                if (!IsDeath)
+                    Death();
                 engine.Stop();
                 explosion.Play();
                 GameHelper.Instance.ParticleManager.CloneDeathEffect(this.transform.position, "Particle",

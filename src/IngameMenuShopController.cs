@@ -6,12 +6,8 @@ public class IngameMenuShopController : MenuShop {
 
     void Start() {
         base.Initialize();
-        // Store and remove-ads events are routed to this menu. The balance is read once here and
-        // shown with a "$" suffix, e.g. "250$".
-        StoreEvents.OnRestoreTransactionsFinished += OnRestorePerchaseFinished;
-        SoomlaManager.Instance.OnRemoveAdsFinished += OnRemoveAdFinished;
-        StoreEvents.OnCurrencyBalanceChanged += onCurrencyBalanceChanged;
-        StoreEvents.OnGoodBalanceChanged += onGoodBalanceChanged;
+        // Store and remove-ads events reach this menu through MenuShop's OnEnable. The balance is
+        // read once here and shown with a "$" suffix, e.g. "250$".
         goldBalance = SoomlaManager.Instance.GetBalance();
         totalCoin.text = goldBalance + "$";
     }

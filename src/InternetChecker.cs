@@ -52,7 +52,10 @@ public class InternetChecker : MonoBehaviour
             return;
         }
 
-        // The result is read in Update. PingStart can be called again to recheck.
+        // The result is read in Update. PingStart can be called again to recheck; a ping still
+        // waiting is released first.
+        if (ping != null)
+            ping.DestroyPing();
         ping = new Ping(pingAddress);
         pingStartTime = Time.time;
     }
@@ -88,7 +91,8 @@ public class InternetChecker : MonoBehaviour
 
             if (stopCheck)
             {
-                // Dropping the ping stops further checks until the next PingStart.
+                // Releasing the ping stops further checks until the next PingStart.
+                ping.DestroyPing();
                 ping = null;
             }
         }

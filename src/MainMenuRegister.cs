@@ -7,9 +7,14 @@ public class MainMenuRegister : BaseMenuController{
     void Start(){
         base.Initialize();
         API = GameHelper.Instance.AltaRix;
-        // The handler is subscribed once per Start and receives every user info reply, not only
-        // replies to Register.
+        // The handler is subscribed once per Start, removed in OnDestroy, and receives every user
+        // info reply, not only replies to Register.
         API.userInfo.OnDataArrived += OnRegisterCompleted;
+    }
+
+    void OnDestroy()
+    {
+        GameHelper.Instance.AltaRix.userInfo.OnDataArrived -= OnRegisterCompleted;
     }
 
     /// <summary>

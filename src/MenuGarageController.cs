@@ -27,7 +27,7 @@ public class MenuGarageController : BaseMenuController
     IEnumerator LateInit()
     {
         // Deferred by 0.1 s; the balance-change handler is attached here, after the delay, and
-        // only once because Start runs once.
+        // only once because Start runs once. OnDestroy removes it.
         yield return new WaitForSeconds(0.1f);
 
         currentCarIndex = GameHelper.Instance.playerInfo.selectedCarIndex;
@@ -40,6 +40,10 @@ public class MenuGarageController : BaseMenuController
     {
         base.HandleMenuState(state);
         coinText.text = SoomlaManager.Instance.GetBalance() + "$";
+    }
+    void OnDestroy()
+    {
+        StoreEvents.OnGoodBalanceChanged -= onGoodBalanceChanged;
     }
     void Update()
     {

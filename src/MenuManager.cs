@@ -64,7 +64,7 @@ public class MenuManager : MonoBehaviour
                 }
                 else
                 {
-                    Utils.LoadLevel(GameConst.CurrentScene);
+                    Utils.LoadLevel(GameConst.SCENE.ActionPhase);
                 }
                 break;
             case GameConst.GameMenu.MainMenu:

@@ -21,13 +21,17 @@ public class MenuShop : BaseMenuController
     {
         base.Initialize();
 
-        // These four handlers are removed in OnDisable.
+        goldBalance = SoomlaManager.Instance.GetBalance();
+        totalCoin.text = goldBalance + "$";
+    }
+
+    // These four handlers are added each time the shop is enabled and removed in OnDisable.
+    void OnEnable()
+    {
         StoreEvents.OnRestoreTransactionsFinished += OnRestorePerchaseFinished;
         SoomlaManager.Instance.OnRemoveAdsFinished += OnRemoveAdFinished;
         StoreEvents.OnCurrencyBalanceChanged += onCurrencyBalanceChanged;
         StoreEvents.OnGoodBalanceChanged += onGoodBalanceChanged;
-        goldBalance = SoomlaManager.Instance.GetBalance();
-        totalCoin.text = goldBalance + "$";
     }
 
     void OnDisable()

@@ -136,7 +136,8 @@ public class MenuWeaponController : BaseMenuController {
     }
     IEnumerator TakeItem(int value)
     {
-        int startBalance = SoomlaManager.Instance.GetBalance();
+        // The coins are already taken, so the count starts from the balance before the upgrade.
+        int startBalance = SoomlaManager.Instance.GetBalance() + value;
         coinText.text = startBalance + "$";
         // Display only: value / 100 per step for 100 steps, then the real balance. 500 drops 5 a
         // step; under 100 the text stays until the last line.

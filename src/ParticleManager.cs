@@ -133,7 +133,8 @@ public class ParticleManager : MonoBehaviour {
 			{
 				child.GetComponent<Renderer>().sortingLayerName = layerName;
 				child.GetComponent<Renderer>().sortingOrder     = order;
-				if (!IsEnit)
+				// The root's own emitter is in this list too and has had its burst above.
+				if (!IsEnit && child != tempEmitter)
 				child.Emit(emitNo);
 				child.emit = true;
 			}

@@ -83,6 +83,9 @@ public class PlayerController : MonoBehaviour
     public GameObject objTruck;
     public GameObject objNormalCar;
     protected Transform objTankTranfrom;
+    // The running countdowns, so that a new pickup of the same kind, or the other form, replaces
+    // them.
+    IEnumerator nitroCountdown, formCountdown, shieldCountdown;
 	// Use this for initialization
 	void Start () {
 	}
@@ -192,36 +195,44 @@ public class PlayerController : MonoBehaviour
 
     public virtual void ActiveNitro(bool IsInit=false)
     {
-        StartCoroutine (Nitro(IsInit));
+        if (nitroCountdown != null)
+            StopCoroutine(nitroCountdown);
+        StartCoroutine (nitroCountdown = Nitro(IsInit));
     }
 
     /// <summary>
-    /// The truck takes over the car's lane and appears 1 unit above it. The countdown coroutine
-    /// swaps back.
+    /// The truck takes over the car's lane and appears 1 unit above the form active before it. The
+    /// countdown coroutine swaps back; it replaces a tank or truck countdown still running.
     /// </summary>
     public virtual void ActiveMonsterTruck()
     {
+        Vector3 position = ActiveTransform.position;
         objNormalCar.SetActive(false);
         objTank.SetActive(false);
         objTruck.SetActive(true);
         VehicleController truckController = objTruck.GetComponent<VehicleController>();
         truckController.currentlane = vehicle.currentlane;
-        objTruck.transform.position = objNormalCar.transform.position+Vector3.up;        
+        objTruck.transform.position = position+Vector3.up;        
         GameManager.Instance.cameraController.target = objTruck.transform;
-        StartCoroutine(OnMonsterTruckCountdown());
+        if (formCountdown != null)
+            StopCoroutine(formCountdown);
+        StartCoroutine(formCountdown = OnMonsterTruckCountdown());
     }
 
     public virtual void ActiveSupperTank()
     {
+        // The position is read from the form active before the swap, so the tank appears where
+        // the car or the truck stood.
+        Vector3 position = ActiveTransform.position;
         objTruck.SetActive(false);
         objNormalCar.SetActive(false);
         objTank.SetActive(true);
-        // The position is read from the car, which was just deactivated, so the tank appears where
-        // the car stood.
-        objTank.transform.position = objNormalCar.transform.position + Vector3.up;
+        objTank.transform.position = position + Vector3.up;
         PlayerTankController aicontroller = objTank.GetComponentInChildren<PlayerTankController>();
         GameManager.Instance.cameraController.target = aicontroller.gameObject.transform;
-        StartCoroutine(OnTankCountdown());
+        if (formCountdown != null)
+            StopCoroutine(formCountdown);
+        StartCoroutine(formCountdown = OnTankCountdown());
     }
 
     /// <summary>
@@ -280,14 +291,16 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts a separate countdown. The first one to finish clears the shield, even if a
-    /// later call restarted it.
+    /// Each call restarts the countdown, stopping the one still running, so the shield lasts the
+    /// full time from the last pickup.
     /// </summary>
     public void ActiveShield()
     {
         IsShieldActive = true;
         shieldEffect.SetActive(true);
-        StartCoroutine (ActiveShieldCountDown());
+        if (shieldCountdown != null)
+            StopCoroutine(shieldCountdown);
+        StartCoroutine (shieldCountdown = ActiveShieldCountDown());
     }
 
     IEnumerator ActiveShieldCountDown()

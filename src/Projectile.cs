@@ -116,9 +116,8 @@ public class Projectile : MonoBehaviour
         }
         if (this.projectileType == ProjectileType.ClusterBomb && (UnityEngine.Object) this.clusterBomb != (UnityEngine.Object) null)
         {
-            // The bound is inclusive, so clusterBombNum 6 spawns 7 bomblets, all at this
-            // projectile's position and rotation.
-            for (int index = 0; index <= this.clusterBombNum; ++index)
+            // clusterBombNum 6 spawns 6 bomblets, all at this projectile's position and rotation.
+            for (int index = 0; index < this.clusterBombNum; ++index)
                 UnityEngine.Object.Instantiate(this.clusterBomb, this.transform.position, this.transform.rotation);
         }
         if (isPlaySound && this.explosionSound != null)

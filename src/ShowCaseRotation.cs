@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Each frame turns speed × Rad2Deg degrees about direction in world axes; the default 10 gives
-/// about 573 degrees per frame.
+/// Turns speed × Rad2Deg degrees a second about direction in world axes; the default 10 gives
+/// about 573 degrees per second.
 /// </summary>
 public class ShowCaseRotation : MonoBehaviour {
 	public float speed = 10f;
@@ -13,6 +13,6 @@ public class ShowCaseRotation : MonoBehaviour {
 	}
 	
 	void Update () {
-		transform.Rotate (direction, speed * Mathf.Rad2Deg, Space.World);
+		transform.Rotate (direction, speed * Mathf.Rad2Deg * Time.deltaTime, Space.World);
 	}
 }

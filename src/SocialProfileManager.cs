@@ -40,6 +40,17 @@ public class SocialProfileManager : MonoBehaviour {
         
 	}
 	
+	void OnDestroy()
+	{
+		ProfileEvents.OnSoomlaProfileInitialized -= OnInitializedFinish;
+		ProfileEvents.OnLoginFinished -= OnLoginFinished;
+		ProfileEvents.OnSocialActionStarted -= OnSocialActionStarted;
+		ProfileEvents.OnInviteStarted   -= _pushEventInviteStarted;
+		ProfileEvents.OnInviteFinished  -= _pushEventInviteFinished;
+		ProfileEvents.OnInviteFailed    -= _pushEventInviteFailed;
+		ProfileEvents.OnInviteCancelled -= _pushEventInviteCancelled;
+	}
+	
 	void OnInitializedFinish()
     {
         SoomlaUtils.LogDebug("Soomla Init", "SoomlaProfile Initialized !");

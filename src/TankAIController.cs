@@ -112,7 +112,7 @@ public class TankAIController: EnemyController {
 	
 	void OnCollisionEnter(Collision other) {
 		try {
-			if(other.gameObject.layer == LayerMask.NameToLayer("Player")) {
+			if(other.gameObject.layer == LayerMask.NameToLayer("Player") && !IsDeath) {
 				// Hitting the player destroys the tank only while the normal car object is
 				// inactive.
 				if(GameManager.Instance.player.objNormalCar.activeSelf == false) {

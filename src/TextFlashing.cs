@@ -10,6 +10,7 @@ public class TextFlashing : MonoBehaviour
 	public bool IsMoving = false;
 	private bool autoDestroy = false;
 	private float timeLife = 3;
+	private IEnumerator flashing;
 
 	// Use this for initialization
 	void Start () 
@@ -60,12 +61,13 @@ public class TextFlashing : MonoBehaviour
 		IsMoving = ismoving;
 		this.timeLife = timeLife;
 		this.autoDestroy = autoDestroy;
-		StartCoroutine(startFlashing());
+		StartCoroutine(flashing = startFlashing());
 	}
 	
 	public void Stop()
 	{
-		StopCoroutine(startFlashing());
+		if (flashing != null)
+			StopCoroutine(flashing);
 	}
 	
 	/// <summary>

@@ -83,7 +83,7 @@ public class TrafficController : EnemyController
 			{
 				GameHelper.Instance.ParticleManager.CloneHitEffect(other.contacts[0].point);
 			}
-			else
+			else if(!IsDeath)
 				Death();
 		}		
 		else if(other.gameObject.layer == LayerMask.NameToLayer("AirEnemy")

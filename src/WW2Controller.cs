@@ -24,6 +24,7 @@ public class WW2Controller: EnemyController {
 	//Overcall Init function
 	public override void Init() {
 		base.Init();
+		IsGroundExplosion = false;
 		// rootObject is this object itself, not a parent.
 		rootObject = gameObject;
 		StartCoroutine(LateInit());
@@ -129,16 +130,17 @@ public class WW2Controller: EnemyController {
 	
 	void OnCollisionEnter(Collision other) {
 		try {
-			// IsGroundExplosion makes the crash effects and Death run only once, even if the plane
-			// touches the ground again.
+			// IsGroundExplosion makes the crash effects run only once, even if the plane touches the
+			// ground again, and a plane already shot down does not die again.
 			if(other.gameObject.layer == LayerMask.NameToLayer("Ground") && !IsGroundExplosion) {
-				Death();
+				if(!IsDeath)
+					Death();
 				engine.Stop();
 				explosion.Play();
 				GameHelper.Instance.ParticleManager.CloneDeathEffect(transform.position,"Particle",1,5f);
 				GameHelper.Instance.ParticleManager.CloneGroundEffect(transform.position);
 				IsGroundExplosion = true;
-			}else if(other.gameObject.layer == LayerMask.NameToLayer("Player")) {
+			}else if(other.gameObject.layer == LayerMask.NameToLayer("Player") && !IsDeath) {
 					
 					if(GameManager.Instance.player.objNormalCar.activeSelf == false) {
 						Death();

@@ -111,6 +111,7 @@ public class MenuTests
 		Assert.Contains("menu: MenuCommingSoon", output);
 		Assert.Contains("menu: MenuSelectLevel", output);
 		Assert.Contains("scene: ActionPhase\nmenu: IngameHUDMenuController", output);
+		Assert.DoesNotContain("NullReferenceException", output);
 	}
 
 	[Fact]

@@ -33,15 +33,31 @@ public class PlayTests
 		string shooting = Run(Endless + "wait 10\nclick VehicleStandardInput.OnShoot\nwait 30\nshow\nquit\n", NewDataDir(Ann));
 		Assert.Equal(0, Score(idle));
 		Assert.True(Score(shooting) > 0, shooting);
+
+		// Each of the first level's two waves plays once, then the next level's background loads.
+		string[] steps = Regex.Matches(idle, "Start CreateWaveEnemy|Load Background").Select(m => m.Value).ToArray();
+		Assert.Equal(new[] { "Start CreateWaveEnemy", "Start CreateWaveEnemy", "Load Background" }, steps.Take(3));
+	}
+
+	[Fact]
+	public void APlaneShotDownScoresOnceThoughItsWreckThenHitsTheGround()
+	{
+		// With the guns raised, a plane is shot down about 16 s after the shooting starts and its
+		// wreck hits the ground a second later.
+		string output = Run(Endless + "wait 10\nset ETCJoystick.axisY.axisValue 0.3\nclick VehicleStandardInput.OnMoveCanon\nclick VehicleStandardInput.OnShoot\n"
+			+ "wait 17\nshow\nwait 3\nshow\nquit\n", NewDataDir(Ann));
+		string[] scores = Regex.Matches(output, "ScoreText: (\\d+)").Select(m => m.Groups[1].Value).ToArray();
+		Assert.NotEqual("0", scores[0]);
+		Assert.Equal(scores[0], scores[1]);
 	}
 
 	[Fact]
 	public void TheNukeKillsTheEnemiesOnTheRoad()
 	{
-		// A Nuke pickup drops one lane left of the car about 71 s into the run.
-		string pickup = Endless + "wait 10\nclick VehicleStandardInput.OnShoot\nwait 59\nclick VehicleStandardInput.OnWheelLeft\nwait 10\n";
-		string kept = Run(pickup + "wait 10\nshow\nquit\n", NewDataDir(Ann));
-		string fired = Run(pickup + "click IngameHUDMenuController.OnNukeClicked\nwait 10\nshow\nquit\n", NewDataDir(Ann));
+		// A Nuke pickup drops one lane left of the car about 95 s into the run.
+		string pickup = Endless + "wait 12\nclick VehicleStandardInput.OnShoot\nwait 80\nclick VehicleStandardInput.OnWheelLeft\nwait 4\n";
+		string kept = Run(pickup + "wait 6\nshow\nquit\n", NewDataDir(Ann));
+		string fired = Run(pickup + "click IngameHUDMenuController.OnNukeClicked\nwait 6\nshow\nquit\n", NewDataDir(Ann));
 		Assert.Contains("NukeText: 1", Menu(kept, "IngameHUDMenuController"));
 		Assert.Contains("NukeText: 0", Menu(fired, "IngameHUDMenuController"));
 		Assert.True(Score(fired) > Score(kept), fired);
@@ -50,7 +66,7 @@ public class PlayTests
 	[Fact]
 	public void APickupTurnsTheCarIntoTheMonsterTruckWithItsTimer()
 	{
-		string output = Run(Endless + "wait 52\nclick VehicleStandardInput.OnWheelLeft\nwait 5\nshow\nwait 30\nshow\nquit\n", NewDataDir(Ann));
+		string output = Run(Endless + "wait 61\nclick VehicleStandardInput.OnWheelLeft\nwait 5\nshow\nwait 30\nshow\nquit\n", NewDataDir(Ann));
 		Assert.Contains("effectText: Monster Truck", output);
 		Assert.Contains("effectText: \n", Menu(output, "IngameHUDMenuController"));
 	}
@@ -65,6 +81,8 @@ public class PlayTests
 		Assert.Contains("\"ModeID\":2,\"Score\":" + (int.Parse(best.Groups[1].Value) * 60 + int.Parse(best.Groups[2].Value)) + "}", output);
 		Assert.Contains("would post to FACEBOOK", output);
 		Assert.Single(Regex.Matches(output, "interstitial .* shown full screen"));
+		// Each play caches a new interstitial and destroys the one before.
+		Assert.Equal(2, Regex.Matches(output, "interstitial .* destroyed").Count);
 		Assert.True(output.IndexOf("shown full screen") > output.LastIndexOf("Start Game"));
 	}
 

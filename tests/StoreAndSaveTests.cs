@@ -5,9 +5,10 @@ using Xunit;
 
 /// The rules the shop and saved settings rest on, run in this process through the host's scenes so
 /// that a test's own call can mark a purchase paid.
+[Collection("in-process host")]
 public class StoreAndSaveTests
 {
-	static string Play(string script)
+	internal static string Play(string script)
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", GameRun.NewDataDir(GameRun.Ann));
 		Host.Start(null);
@@ -15,7 +16,7 @@ public class StoreAndSaveTests
 	}
 
 	/// Goes on with the game that Play started.
-	static string Execute(string script)
+	internal static string Execute(string script)
 	{
 		var output = new StringWriter();
 		foreach (string line in script.Split('\n'))
@@ -37,6 +38,14 @@ public class StoreAndSaveTests
 			APIConsts.IsRemovedAds = APIConsts.FALSE;
 			Host.Execute("click MenuShop.OnRestoreBtnClicked", TextWriter.Null);
 			Assert.Equal(APIConsts.TRUE, APIConsts.IsRemovedAds);
+
+			// A shop hidden and shown again still follows the balance.
+			MenuShop shop = UnityEngine.Object.FindObjectsOfType<MenuShop>()[0];
+			shop.gameObject.SetActive(false);
+			shop.gameObject.SetActive(true);
+			SoomlaStore.MarkPaid("coins_10000");
+			Execute("click MenuShop.On10000CointClicked\nwait 1");
+			Assert.Equal("20000$", shop.totalCoin.text);
 		}
 		finally
 		{
@@ -62,7 +71,14 @@ public class StoreAndSaveTests
 	public void TheShowcaseAndPickupsTurnPickupsShowTheirKindAndATemplateSoundStartsMutedWhileSoundIsOff()
 	{
 		Play("wait 3\nclick MainMenu.OnOptionBtnClicked\nclick MenuOption.OnSoundBtnClicked\nclick MenuOption.OnBackBtnClicked\nclick MainMenu.OnGarageButtonClicked\nwait 1");
-		Assert.NotEqual(UnityEngine.Quaternion.identity, UnityEngine.Object.FindObjectsOfType<ShowCaseRotation>()[0].transform.rotation);
+		UnityEngine.Transform showcase = UnityEngine.Object.FindObjectsOfType<ShowCaseRotation>()[0].transform;
+		UnityEngine.Quaternion before = showcase.rotation;
+		Assert.NotEqual(UnityEngine.Quaternion.identity, before);
+		// Three frames at the default 10 rad/s turn it about 57 degrees.
+		Execute("wait 0.1");
+		UnityEngine.Quaternion after = showcase.rotation;
+		double dot = Math.Abs(before.x * after.x + before.y * after.y + before.z * after.z + before.w * after.w);
+		Assert.InRange(2 * Math.Acos(Math.Min(1, dot)) * 180 / Math.PI, 56, 59);
 		Assert.True(((UnityEngine.GameObject)UnityEngine.Object.Instantiate(Prefabs.SoundTemplate)).GetComponent<UnityEngine.AudioSource>().mute);
 
 		Execute("click MenuGarageController.OnBackButtonClicked\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\nwait 14");

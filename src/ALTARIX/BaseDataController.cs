@@ -25,6 +25,7 @@ namespace ALTARIX
         private byte[] body;
         private Dictionary<string, string> header;
         private WWW request;
+        private IEnumerator sending;
 
         protected BaseDataStruct data;
 
@@ -150,7 +151,7 @@ namespace ALTARIX
         {
             startTime = Time.time;
             mRequestStatus = RequestStatus.REQUESTING;
-            yield return StartCoroutine(this.SendDataWithTimeOut());
+            yield return StartCoroutine(sending = this.SendDataWithTimeOut());
         }
 
         /// <summary>
@@ -184,31 +185,22 @@ namespace ALTARIX
             {
                 if (request.isDone)
                 {
-                    mRequestStatus = RequestStatus.DONE;
-                    
-                    if (OnDataArrived != null)
-                    {
-                        OnDataArrived(request);
-                    }
+                    // SendDataWithTimeOut resumes this frame: it sets the status, parses the reply
+                    // and then notifies the listeners once.
                 }
             }
             else if (mRequestStatus == RequestStatus.REQUESTING && Time.time - startTime >= timeout)
             {
                 if (request.isDone)
                 {
-                    mRequestStatus = RequestStatus.DONE;
-                    
-                    if (OnDataArrived != null)
-                    {
-                        OnDataArrived(request);
-                    }
+                    // Left to SendDataWithTimeOut, as above.
                 }
                 else
                 {
                     // On timeout the status becomes ERROR and errorMessage is set before listeners
                     // are notified.
                     mRequestStatus = RequestStatus.ERROR;
-                    StopCoroutine(SendDataWithTimeOut());
+                    StopCoroutine(sending);
                     errorMessage = "REQUEST IS TIMEOUT";
                     
                     if (OnDataArrived != null)

@@ -213,6 +213,7 @@ namespace UnityEngine
 			});
 			task.Wait(1000);
 		}
+		public void DestroyPing() { }
 	}
 }
 

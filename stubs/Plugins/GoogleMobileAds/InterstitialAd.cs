@@ -49,5 +49,11 @@ namespace GoogleMobileAds.Api
 			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
+
+		public void Destroy()
+		{
+			loaded = false;
+			Debug.Log("Ads: interstitial " + adUnitId + " destroyed");
+		}
 	}
 }
