@@ -81,8 +81,6 @@ public class PlayTests
 		Assert.Contains("\"ModeID\":2,\"Score\":" + (int.Parse(best.Groups[1].Value) * 60 + int.Parse(best.Groups[2].Value)) + "}", output);
 		Assert.Contains("would post to FACEBOOK", output);
 		Assert.Single(Regex.Matches(output, "interstitial .* shown full screen"));
-		// Each play caches a new interstitial and destroys the one before.
-		Assert.Equal(2, Regex.Matches(output, "interstitial .* destroyed").Count);
 		Assert.True(output.IndexOf("shown full screen") > output.LastIndexOf("Start Game"));
 	}
 

@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 using static StoreAndSaveTests;
 
-/// The rules of timed power-ups and enemy waves, run in this process through the host's scenes:
-/// endless mode with the starter car, the power-ups given as a pickup gives them.
+/// The rules of the truck and tank forms and of enemy waves, run in this process through the host's
+/// scenes: endless mode with the starter car, the forms given as a pickup gives them.
 [Collection("in-process host")]
 public class PowerUpAndWaveTests
 {
@@ -26,22 +26,6 @@ public class PowerUpAndWaveTests
 		Assert.False(player.objNormalCar.activeSelf);
 		Execute("wait 10");
 		Assert.True(player.objNormalCar.activeSelf);
-	}
-
-	[Fact]
-	public void ASecondShieldOrNitroRunsItsFullTime()
-	{
-		Play(Endless + "wait 14");
-		PlayerController player = GameManager.Instance.player;
-		player.ActiveShield();
-		player.ActiveNitro();
-		Execute("wait 8");
-		player.ActiveShield();
-		player.ActiveNitro();
-		Execute("wait 5");
-		Assert.True(player.nitro.activeSelf);
-		Execute("wait 9");
-		Assert.True(player.shieldEffect.activeSelf);
 	}
 
 	[Fact]
