@@ -7,7 +7,7 @@ using static GameRun;
 /// The engine seeds Random the same way at every start, so a script plays the same game each time.
 public class PlayTests
 {
-	const string Endless = "wait 3\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\n";
+	internal const string Endless = "wait 3\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\n";
 	const string ToGameOver = "wait 250\n";
 
 	static int Score(string output)

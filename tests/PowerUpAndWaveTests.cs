@@ -1,14 +1,13 @@
 using UnityEngine;
 using Xunit;
 using static StoreAndSaveTests;
+using static PlayTests;
 
 /// The rules of the truck and tank forms and of enemy waves, run in this process through the host's
 /// scenes: endless mode with the starter car, the forms given as a pickup gives them.
 [Collection("in-process host")]
 public class PowerUpAndWaveTests
 {
-	const string Endless = "wait 3\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\n";
-
 	[Fact]
 	public void TheTankTakesOverFromTheTruckWhereTheTruckIsAndKeepsItsOwnTime()
 	{
