@@ -3,14 +3,14 @@ namespace ALTARIX
 	public class AdsController : BaseDataController {
 		private int PlatformID = (int) CONSTS.PlatformId.iPhone;
 
-		public ElneNia Data {	
+		public TKAdsConfig Data {	
 			get
 			{
 				if(data == null)
 				{
-					data = new ElneNia();
+					data = new TKAdsConfig();
 				}
-				return (ElneNia) data;
+				return (TKAdsConfig) data;
 			}
 			set { data = value;}
 		}
@@ -28,7 +28,7 @@ namespace ALTARIX
 				PlatformID = (int) CONSTS.PlatformId.iPhone;
 			#endif
 			requestURL = APIConsts.SERVER_URL + APIConsts.GET_ADS_CONFIG + "/" + PlatformID;
-			data = new ElneNia();
+			data = new TKAdsConfig();
 		}
 		
 		public override void BuildWWW(string url, float timeout)

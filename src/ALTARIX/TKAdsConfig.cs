@@ -4,7 +4,7 @@ namespace ALTARIX
 	/// The ad unit ids from getadsconfig. Both stay empty until the server sends them, and AdsManager
 	/// keeps its own keys while BannerID is empty.
 	/// </summary>
-	public class ElneNia : BaseDataStruct
+	public class TKAdsConfig : BaseDataStruct
 	{
 		public string BannerID = string.Empty;
 		public string FullscreenID = string.Empty;
