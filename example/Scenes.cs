@@ -91,8 +91,8 @@ public static class Scenes
 		GameObject fps = new GameObject("FPSCounter");
 		fps.AddComponent<FPSCounter>();
 		Placeholders(root, cam, ui, input, fps);
-		// The aiming targets are found at run time (EnemyManager.CheckClosedEnemy): none at start, not placeholders.
-		game.enemyManager.closedEnemy = game.enemyManager.closedAirEnemy = null;
+		// The aiming targets are found at run time (EnemyManager.CheckClosestEnemy): none at start, not placeholders.
+		game.enemyManager.closestEnemy = game.enemyManager.closestAirEnemy = null;
 	}
 
 	#region scene building

@@ -34,7 +34,7 @@ public class EnemyManager : MonoBehaviour {
 
 	private object objLock = new object();
 
-    public GameObject closedEnemy, closedAirEnemy;
+    public GameObject closestEnemy, closestAirEnemy;
     public float ReleaseSlotFreeInSecon = 5f;
 
     void Start()
@@ -98,12 +98,12 @@ public class EnemyManager : MonoBehaviour {
     /// With no target, this falls back to a point 1000 units along the player's forward, so callers
     /// always get somewhere to aim.
     /// </summary>
-    public Vector3 GetClosedEnemy()
+    public Vector3 GetClosestEnemy()
     {
         Vector3 result = Vector3.zero;
-        if (this.closedEnemy != null)
+        if (this.closestEnemy != null)
         {
-            result = this.closedEnemy.transform.position;
+            result = this.closestEnemy.transform.position;
         }
         else
         {
@@ -115,17 +115,17 @@ public class EnemyManager : MonoBehaviour {
     /// <summary>
     /// Vector3.zero means there is no air target.
     /// </summary>
-    public Vector3 GetAirClosedEnemy()
+    public Vector3 GetAirClosestEnemy()
     {
         Vector3 result = Vector3.zero;
-        if (this.closedAirEnemy != null)
+        if (this.closestAirEnemy != null)
         {
-            result = this.closedAirEnemy.transform.position;
+            result = this.closestAirEnemy.transform.position;
         }
         return result;
     }
 
-    public void CheckClosedEnemy()
+    public void CheckClosestEnemy()
     {
 
         Transform player = GameManager.Instance.player.ActiveTransform;
@@ -159,10 +159,10 @@ public class EnemyManager : MonoBehaviour {
 			}
 		}
         
-		// Both fields become null when nothing qualifies, and GetClosedEnemy then aims straight
+		// Both fields become null when nothing qualifies, and GetClosestEnemy then aims straight
 		// ahead.
-		this.closedAirEnemy = closestAir;
-		this.closedEnemy = closest;
+		this.closestAirEnemy = closestAir;
+		this.closestEnemy = closest;
     }
 
 	private void OnDisable()
@@ -183,15 +183,15 @@ public class EnemyManager : MonoBehaviour {
         }
         // The target scan runs once a second and stops for good when gamestatus leaves 1; only
         // another CreateEnemy call starts it again.
-        this.StartCoroutine(ClosedEnemyThread());
+        this.StartCoroutine(ClosestEnemyThread());
     }
 
-    private IEnumerator ClosedEnemyThread()
+    private IEnumerator ClosestEnemyThread()
     {
         while (APIConsts.gamestatus == 1)
         {
             yield return new WaitForSeconds(1f);
-            this.CheckClosedEnemy();
+            this.CheckClosestEnemy();
         }
         yield break;
     }

@@ -25,7 +25,7 @@ public class PlayerTankController : MonoBehaviour {
 		}
 		// objTank itself moves, as the car is put back where objTank is when the form ends.
 		GameManager.Instance.player.objTank.transform.Translate(Vector3.forward * Time.deltaTime * speed, Space.World);
-		GameObject enemy = GameManager.Instance.enemyManager.closedEnemy;
+		GameObject enemy = GameManager.Instance.enemyManager.closestEnemy;
 		bool hasTarget = enemy != null && enemy.activeInHierarchy;
 		if(hasTarget) {
 			turret.transform.LookAt(enemy.transform);

@@ -58,12 +58,12 @@ public class Projectile : MonoBehaviour
             Vector3 targetPosition;
             if (IsPlayerWeapon)
             {
-                Vector3 airClosedEnemy = GameManager.Instance.enemyManager.GetAirClosedEnemy();
+                Vector3 airClosestEnemy = GameManager.Instance.enemyManager.GetAirClosestEnemy();
                 // Vector3.zero is taken to mean no air enemy, so the closest ground enemy is used
                 // instead.
-                if (airClosedEnemy == Vector3.zero)
-                    airClosedEnemy = GameManager.Instance.enemyManager.GetClosedEnemy();
-                targetPosition = airClosedEnemy;
+                if (airClosestEnemy == Vector3.zero)
+                    airClosestEnemy = GameManager.Instance.enemyManager.GetClosestEnemy();
+                targetPosition = airClosestEnemy;
             }
             else
                 targetPosition = GameManager.Instance.player.ActiveTransform.position;

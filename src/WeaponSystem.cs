@@ -69,7 +69,7 @@ public class WeaponSystem : MonoBehaviour {
 		Quaternion rotation = weapon.muzzle.rotation;
 		Projectile template = weapon.projectile.GetComponent<Projectile>();
 		if(weapon.weaponType == WeaponType.Raycast || weapon.weaponType == WeaponType.Thunder) {
-			Vector3 target = template.IsPlayerWeapon ? GameManager.Instance.enemyManager.GetClosedEnemy() : GameManager.Instance.player.ActiveTransform.position;
+			Vector3 target = template.IsPlayerWeapon ? GameManager.Instance.enemyManager.GetClosestEnemy() : GameManager.Instance.player.ActiveTransform.position;
 			if(weapon.weaponType == WeaponType.Thunder)
 				position = target + Vector3.up * 30f;
 			rotation = Quaternion.LookRotation(target - position);
