@@ -21,7 +21,7 @@ public class BatMobileController : PlayerController
         vehicleAudio = objNormalCar.GetComponentInChildren<EVP.VehicleAudio>();
         // This lookup must come before objTank is deactivated below, because
         // GetComponentInChildren skips inactive objects by default.
-        objTankTranfrom = objTank.GetComponentInChildren<PlayerTankController>().transform;
+        objTankTransform = objTank.GetComponentInChildren<PlayerTankController>().transform;
         objNormalCar.SetActive(true);
         objTank.SetActive(false);
         objTruck.SetActive(false);

@@ -101,13 +101,13 @@ public class BomberController : EnemyController
   private IEnumerator RunThread()
   {
     // Rolled once per run. With the defaults it falls between 25 and 75.
-    float AttactRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
+    float attackRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
     while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
     {
       yield return (object) new WaitForSeconds(0.5f);
       // Checked every 0.5 s, so the attack can start up to half a second after the player comes in
       // range.
-      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) AttactRadius)
+      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) attackRadius)
         this.enemyState = EnemyState.ATTACK;
     }
     if (this.enemyState == EnemyState.ATTACK)

@@ -28,11 +28,11 @@ public class BoneShakerController : EnemyController
 
   public IEnumerator RunThread()
   {
-    float AttactRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
+    float attackRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
     while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
     {
       yield return (object) new WaitForSeconds(0.5f);
-      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) AttactRadius)
+      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) attackRadius)
         this.enemyState = EnemyState.ATTACK;
     }
     if (this.enemyState == EnemyState.ATTACK)

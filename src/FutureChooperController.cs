@@ -30,11 +30,11 @@ public class FutureChooperController : EnemyController
     public IEnumerator RunThread()
     {        
         // The attack radius is drawn once per run, between AttactRadiusMin and AttactRadiusMax.
-        float AttactRadius = UnityEngine.Random.Range(AttactRadiusMin, AttactRadiusMax);
+        float attackRadius = UnityEngine.Random.Range(AttactRadiusMin, AttactRadiusMax);
         while (APIConsts.gamestatus == (int)GameState.RUN && EnemyState.NORMALRUN == enemyState)
         {
             yield return new WaitForSeconds(0.5f);
-            if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < AttactRadius)
+            if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < attackRadius)
             {
                 enemyState = EnemyState.ATTACK;
             }

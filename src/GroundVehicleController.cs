@@ -11,7 +11,7 @@ public class GroundVehicleController : EnemyController
     private GroundEnemyEngine vehicle;
     public GameObject[] gunModels;
     public GameObject[] weaponFollowTarget;
-    private float attactStartTime;
+    private float attackStartTime;
     public float FollowTargetTime = 2.0f;
     public bool IsAlwayFollowTarget = false;
     public override void Init()
@@ -38,7 +38,7 @@ public class GroundVehicleController : EnemyController
             {
                 // Guns track the player for FollowTargetTime seconds after OnAttack, or for the
                 // whole attack when IsAlwayFollowTarget is set.
-                if (IsAlwayFollowTarget || (Time.time - attactStartTime < FollowTargetTime))
+                if (IsAlwayFollowTarget || (Time.time - attackStartTime < FollowTargetTime))
                 {
                     foreach (GameObject gun in gunModels)
                     {
@@ -59,12 +59,12 @@ public class GroundVehicleController : EnemyController
     public IEnumerator RunThread()
     {
         // The attack radius is drawn once per run, between AttactRadiusMin and AttactRadiusMax.
-        float AttactRadius = UnityEngine.Random.Range(AttactRadiusMin, AttactRadiusMax);
+        float attackRadius = UnityEngine.Random.Range(AttactRadiusMin, AttactRadiusMax);
         while (APIConsts.gamestatus == (int)GameState.RUN && EnemyState.NORMALRUN == enemyState)
         {
             yield return new WaitForSeconds(0.5f);            
-            Collider[] colliders = Physics.OverlapSphere(this.transform.position, AttactRadius);
-            if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < AttactRadius)
+            Collider[] colliders = Physics.OverlapSphere(this.transform.position, attackRadius);
+            if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < attackRadius)
             {
                 enemyState = EnemyState.ATTACK;
             }
@@ -136,7 +136,7 @@ public class GroundVehicleController : EnemyController
             vehicle.IsAttactRun = true;
             enemyState = EnemyState.ATTACK;
             // Update's gun-tracking window is measured from this time.
-            attactStartTime = Time.time;
+            attackStartTime = Time.time;
         }
         catch (Exception ex)
         {
@@ -153,7 +153,7 @@ public class GroundVehicleController : EnemyController
             vehicle.IsNormalRun = true;
             vehicle.IsFastRun = false;
             vehicle.IsAttactRun = false;
-            attactStartTime = 0;
+            attackStartTime = 0;
         }
         catch (Exception ex)
         {

@@ -74,10 +74,10 @@ public class IngameMenuManager : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        HandleBackey();
+        HandleBackKey();
     }
 
-    void HandleBackey() {
+    void HandleBackKey() {
         if (Input.GetKeyUp(KeyCode.Escape))        {
 
         }

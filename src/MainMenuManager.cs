@@ -59,7 +59,7 @@ public class MainMenuManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        HandleBackkey();
+        HandleBackKey();
 	}
     #endregion
 
@@ -247,7 +247,7 @@ public class MainMenuManager : MonoBehaviour {
 
     #region Event functions on UI
     #region EventHanlder private
-    private void HandleBackkey() {
+    private void HandleBackKey() {
         if (Input.GetKeyUp(KeyCode.Escape)){
         
         }

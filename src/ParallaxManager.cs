@@ -45,7 +45,7 @@ public class ParallaxManager : MonoBehaviour {
 		AddNextLayer(LayerStyle.loop);
 		HasStartBackground = true;
 		yield return new WaitForSeconds(2f);
-		StartCoroutine(LoopingTheread());
+		StartCoroutine(LoopingThread());
 		IsInitialized = true;
 	}
 		
@@ -79,7 +79,7 @@ public class ParallaxManager : MonoBehaviour {
 	void Update() {
 	}
 	
-	IEnumerator LoopingTheread() {
+	IEnumerator LoopingThread() {
     while (true) {
       yield return new WaitForSeconds(0.5f);
       

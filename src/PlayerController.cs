@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     float ON_TRUCK_TIME = 10.0f;
     float ON_TANK_TIME = 15.0f;
-    float ON_NITOR_TIME = 10.0f;
+    float ON_NITRO_TIME = 10.0f;
     float ON_SHIELD_TIME = 20.0f;
     bool IsShieldActive = false;
     public GameObject shieldEffect;
@@ -61,7 +61,7 @@ public class PlayerController : MonoBehaviour
             }
             if (objTank.activeSelf)
             {
-                return objTankTranfrom;
+                return objTankTransform;
             }
             return objTruck.transform;
         }
@@ -82,7 +82,7 @@ public class PlayerController : MonoBehaviour
     public GameObject objTank;
     public GameObject objTruck;
     public GameObject objNormalCar;
-    protected Transform objTankTranfrom;
+    protected Transform objTankTransform;
     // The running countdowns, so that a new pickup of the same kind, or the other form, replaces
     // them.
     IEnumerator nitroCountdown, formCountdown, shieldCountdown;
@@ -101,7 +101,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     IEnumerator Nitro(bool IsInit)
     {
-        float interval = ON_NITOR_TIME;
+        float interval = ON_NITRO_TIME;
         IngameMenuManager.Instance.hudMenu.UpdateEffectTime(1, "Nitro");
         if (IsInit)
         {
@@ -142,7 +142,7 @@ public class PlayerController : MonoBehaviour
         }
         Utils.PlaySound (GameConst.GameSound.explode2, ActiveTransform.position);
         nitro.SetActive (false);
-        vehicle.IsDeadh = true;
+        vehicle.IsDeath = true;
         GameHelper.Instance.ParticleManager.CloneDeathEffect (ActiveTransform.position,"Particle", 1,180,gameObject);
         APIConsts.gamestatus = 5;
         GameManager.Instance.GameOver();
@@ -277,7 +277,7 @@ public class PlayerController : MonoBehaviour
         PlayerTankController aicontroller = objTank.GetComponentInChildren<PlayerTankController>();
         // The tank controller is cancelled while its object is still active, before the tank is
         // deactivated below.
-        aicontroller.OnCanCel();
+        aicontroller.OnCancel();
         objTruck.SetActive(false);
         objTank.SetActive(false);
         

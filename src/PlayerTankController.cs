@@ -20,7 +20,7 @@ public class PlayerTankController : MonoBehaviour {
 
 	void Update() {
 		if(APIConsts.gamestatus != (int)GameState.RUN) {
-			OnCanCel();
+			OnCancel();
 			return;
 		}
 		// objTank itself moves, as the car is put back where objTank is when the form ends.
@@ -34,15 +34,15 @@ public class PlayerTankController : MonoBehaviour {
 				IsFiring = true;
 			}
 		} else {
-			OnCanCel();
+			OnCancel();
 		}
 	}
 
 	void OnDisable() {
-		OnCanCel();
+		OnCancel();
 	}
 
-	public void OnCanCel() {
+	public void OnCancel() {
 		if(weapons != null) {
 			weapons.Cancel();
 		}

@@ -80,10 +80,10 @@ public class TankAIController: EnemyController {
 	public IEnumerator RunThread() {
 		// The radius is drawn once per run, so each tank engages at its own distance between
 		// AttactRadiusMin and AttactRadiusMax.
-		float AttactRadius = Random.Range(AttactRadiusMin,AttactRadiusMax);
+		float attackRadius = Random.Range(AttactRadiusMin,AttactRadiusMax);
 		while(APIConsts.gamestatus == 1 && enemyState == EnemyState.NORMALRUN) {
 			yield return new WaitForSeconds(0.5f);
-			if(Vector3.Distance(transform.position,GameManager.Instance.player.ActiveTransform.position) < AttactRadius) {
+			if(Vector3.Distance(transform.position,GameManager.Instance.player.ActiveTransform.position) < attackRadius) {
 				enemyState = EnemyState.ATTACK;//Change to Attack State
 			}
 		}

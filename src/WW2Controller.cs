@@ -102,10 +102,10 @@ public class WW2Controller: EnemyController {
 	}
 
 	IEnumerator RunThread() {
-		float AttactRadius = Random.Range(AttactRadiusMin,AttactRadiusMax);
+		float attackRadius = Random.Range(AttactRadiusMin,AttactRadiusMax);
 		while(APIConsts.gamestatus == 1 && enemyState == EnemyState.NORMALRUN) {
 			yield return new WaitForSeconds(0.5f);
-			if(Vector3.Distance(transform.position,GameManager.Instance.player.ActiveTransform.position) < AttactRadius) {
+			if(Vector3.Distance(transform.position,GameManager.Instance.player.ActiveTransform.position) < attackRadius) {
 				enemyState = EnemyState.ATTACK;//Change to Attack State
 			}
 		}

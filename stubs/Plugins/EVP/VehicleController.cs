@@ -21,7 +21,7 @@ namespace EVP
 		public float laneChangeSpeed = 12f;
 		public int currentlane = 1;
 		[HideInInspector] public bool IsNitroRun;
-		[HideInInspector] public bool IsDeadh;
+		[HideInInspector] public bool IsDeath;
 		[HideInInspector] public bool IsBrakePress;
 		[HideInInspector] public bool IsBrakeRelease;
 		[HideInInspector] public float speed;
@@ -34,7 +34,7 @@ namespace EVP
 				IsBrakePress = false;
 				IsBrakeRelease = false;
 			}
-			if (IsDeadh)
+			if (IsDeath)
 			{
 				speed = 0f;
 				return;
@@ -55,13 +55,13 @@ namespace EVP
 
 		public void ChangeLaneLeft()
 		{
-			if (!IsDeadh && currentlane > 0)
+			if (!IsDeath && currentlane > 0)
 				currentlane--;
 		}
 
 		public void ChangeLaneRight()
 		{
-			if (!IsDeadh && currentlane < laneCount - 1)
+			if (!IsDeath && currentlane < laneCount - 1)
 				currentlane++;
 		}
 
@@ -73,7 +73,7 @@ namespace EVP
 		{
 			speed = 0f;
 			steerInput = 0f;
-			IsDeadh = IsBrakePress = IsBrakeRelease = false;
+			IsDeath = IsBrakePress = IsBrakeRelease = false;
 			transform.localRotation = Quaternion.identity;
 			currentlane = Mathf.Clamp(Mathf.RoundToInt(transform.position.x / laneWidth + (laneCount - 1) * 0.5f), 0, laneCount - 1);
 		}
