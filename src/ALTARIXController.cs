@@ -115,8 +115,8 @@ public class ALTARIXController : MonoBehaviour
 			if (String.IsNullOrEmpty(request.error) && request.isDone) 
 			{
 				string taskId	=	taskQueue.Dequeue();
-				TASK_ID	taskIdId	=	(TASK_ID)Enum.Parse(typeof(TASK_ID), taskId);
-				switch (taskIdId)
+				TASK_ID	task	=	(TASK_ID)Enum.Parse(typeof(TASK_ID), taskId);
+				switch (task)
 				{
 				case TASK_ID.GET_INIT_DATA:
 					gameConfig.GetInitData(timeout);
@@ -140,9 +140,9 @@ public class ALTARIXController : MonoBehaviour
 			else 
 			{
 				string taskId	=	taskQueue.Dequeue();
-				TASK_ID	taskIdId	=	(TASK_ID)Enum.Parse(typeof(TASK_ID), taskId);
+				TASK_ID	task	=	(TASK_ID)Enum.Parse(typeof(TASK_ID), taskId);
 				
-				switch (taskIdId)
+				switch (task)
 				{
 				case TASK_ID.CREATE_USER:
 					userInfo.RaiseEventRequest(request);

@@ -36,16 +36,16 @@ public class BomberController : EnemyController
 
   private void Update()
   {
-    float num = 0.0f;
+    float speed = 0.0f;
     // With no flag set, as before OnNormalRun first runs, the bomber moves at AttackRunSpeed.
     if (this.IsNormalRun)
-      num = this.NormalRunSpeed;
+      speed = this.NormalRunSpeed;
     else if (this.IsFastRun)
-      num = this.FastRunSpeed;
+      speed = this.FastRunSpeed;
     else
-      num = this.AttackRunSpeed;
+      speed = this.AttackRunSpeed;
     // Space.World keeps the flight on world -Z whatever the bomber's rotation.
-    this.transform.Translate(-Vector3.forward * Time.deltaTime * num, Space.World);
+    this.transform.Translate(-Vector3.forward * Time.deltaTime * speed, Space.World);
   }
 
   /// <summary>

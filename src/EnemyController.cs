@@ -73,10 +73,10 @@ public class EnemyController : MonoBehaviour
     else
     {
       GameHelper.Instance.ParticleManager.CloneDeathEffect(this.transform.position, "Particle", 1, 180f, this.gameObject);
-      foreach (Rigidbody componentsInChild in this.GetComponentsInChildren<Rigidbody>())
+      foreach (Rigidbody childBody in this.GetComponentsInChildren<Rigidbody>())
       {
-        componentsInChild.useGravity = true;
-        componentsInChild.velocity = new Vector3(0.0f, 0.0f, 1f);
+        childBody.useGravity = true;
+        childBody.velocity = new Vector3(0.0f, 0.0f, 1f);
       }
       Rigidbody component = this.GetComponent<Rigidbody>();
       component.useGravity = true;

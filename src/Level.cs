@@ -29,17 +29,17 @@ public class Level
     /// waveCount is not saved and reads 0 after loading until a wave is added or removed.
     /// </summary>
     public void AddWave(){
-        Wave wa = new Wave ();
-        wa.InitEmptyEnemy ();
-        List<Wave> waves1 = waves.ToList();
-        waves1.Add(wa);
-        waves = waves1.ToArray();
+        Wave wave = new Wave ();
+        wave.InitEmptyEnemy ();
+        List<Wave> waveList = waves.ToList();
+        waveList.Add(wave);
+        waves = waveList.ToArray();
         waveCount = waves.Length;
     }
      public void RemoveWave(int index){
-        List<Wave> waves1 = waves.ToList();
-        waves1.RemoveAt(index);
-        waves = waves1.ToArray();
+        List<Wave> waveList = waves.ToList();
+        waveList.RemoveAt(index);
+        waves = waveList.ToArray();
         waveCount = waves.Length;
     }
 

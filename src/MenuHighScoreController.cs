@@ -9,7 +9,7 @@ public class MenuHighScoreController : BaseMenuController
     public GameObject userScoreTemplate;
     public GameObject goInternetWarning;
     public GameObject goLoadingIcon;
-    private ArrayList arrScoreText;
+    private ArrayList scoreCards;
     // Use this for initialization
     void Start()
     {
@@ -29,10 +29,10 @@ public class MenuHighScoreController : BaseMenuController
     {
         // Clearing the list drops references only; the old card objects are destroyed by Clear
         // before each request.
-        if (arrScoreText == null)
-            arrScoreText = new ArrayList();
+        if (scoreCards == null)
+            scoreCards = new ArrayList();
         else
-            arrScoreText.Clear();
+            scoreCards.Clear();
 
         // Cards stack downward from y = 100 in 35-unit steps: the fifth card sits at 100 - 4 * 35
         // = -40.
@@ -46,7 +46,7 @@ public class MenuHighScoreController : BaseMenuController
             scoreCard.transform.localPosition = pos;
             scoreCard.transform.localScale = scale;
             pos -= new Vector3(0, 35, 0);
-            arrScoreText.Add(scoreCard);
+            scoreCards.Add(scoreCard);
 
         }
 
@@ -82,7 +82,7 @@ public class MenuHighScoreController : BaseMenuController
                     CreateTopUserHighScore(userInfos.Length);
                     for (int i = 0; i < userInfos.Length; i++)
                     {
-                        GameObject go = (GameObject)arrScoreText[i];
+                        GameObject go = (GameObject)scoreCards[i];
                         HighScoreUserController userController = go.GetComponent<HighScoreUserController>();
                         string username = userInfos[i].UserName.ToString();
                         int score = 0;

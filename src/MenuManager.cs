@@ -134,14 +134,14 @@ public class MenuManager : MonoBehaviour
 		    {
 				menus.Pop();
 				var name = menus.Peek();
-				var enumName = (GameConst.GameMenu) System.Enum.Parse(typeof(GameConst.GameMenu), name);
+				var previousMenu = (GameConst.GameMenu) System.Enum.Parse(typeof(GameConst.GameMenu), name);
 			    if (GameConst.CurrentScene == GameConst.SCENE.ActionPhase)
 			    {
-				    IngameMenuManager.Instance.ShowMenu(enumName, MenuState.DoFadeIn);
+				    IngameMenuManager.Instance.ShowMenu(previousMenu, MenuState.DoFadeIn);
 			    }
 			    else
 			    {
-				    MainMenuManager.Instance.ShowMenu(enumName, MenuState.DoFadeIn);
+				    MainMenuManager.Instance.ShowMenu(previousMenu, MenuState.DoFadeIn);
 			    }
 		    }
 		    else

@@ -228,8 +228,8 @@ public class PlayerController : MonoBehaviour
         objNormalCar.SetActive(false);
         objTank.SetActive(true);
         objTank.transform.position = position + Vector3.up;
-        PlayerTankController aicontroller = objTank.GetComponentInChildren<PlayerTankController>();
-        GameManager.Instance.cameraController.target = aicontroller.gameObject.transform;
+        PlayerTankController tankController = objTank.GetComponentInChildren<PlayerTankController>();
+        GameManager.Instance.cameraController.target = tankController.gameObject.transform;
         if (formCountdown != null)
             StopCoroutine(formCountdown);
         StartCoroutine(formCountdown = OnTankCountdown());
@@ -274,10 +274,10 @@ public class PlayerController : MonoBehaviour
         objNormalCar.transform.position = objTank.transform.position + Vector3.up;
         vehicle.Reset();
         GameManager.Instance.cameraController.target = objNormalCar.transform;
-        PlayerTankController aicontroller = objTank.GetComponentInChildren<PlayerTankController>();
+        PlayerTankController tankController = objTank.GetComponentInChildren<PlayerTankController>();
         // The tank controller is cancelled while its object is still active, before the tank is
         // deactivated below.
-        aicontroller.OnCancel();
+        tankController.OnCancel();
         objTruck.SetActive(false);
         objTank.SetActive(false);
         

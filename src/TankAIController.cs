@@ -133,8 +133,8 @@ public class TankAIController: EnemyController {
 				foreach(GameObject turret in turretObjects) {
 					// The aim point uses the turret's own height, so the turret turns only about
 					// the vertical axis.
-					Vector3 diference = new Vector3(target.ActiveTransform.position.x,turret.transform.position.y,target.ActiveTransform.position.z);
-					turret.transform.rotation = Quaternion.LookRotation(diference - turret.transform.position);
+					Vector3 aimPoint = new Vector3(target.ActiveTransform.position.x,turret.transform.position.y,target.ActiveTransform.position.z);
+					turret.transform.rotation = Quaternion.LookRotation(aimPoint - turret.transform.position);
 				}
 				foreach(GameObject turret in turretWeaponObjects) {
 					turret.transform.LookAt(GameManager.Instance.player.ActiveTransform);

@@ -35,16 +35,16 @@ public class endlessLevel
     public void AddLevel(){
         Level level = new Level ();
         level.InitEmptyLevel();
-        List<Level> levels1 = levels.ToList();
-        levels1.Add(level);
-        levels = levels1.ToArray();
+        List<Level> levelList = levels.ToList();
+        levelList.Add(level);
+        levels = levelList.ToArray();
         levelCount = levels.Length;
     }
 
     public void RemoveLevel(int index){
-        List<Level> levels1 = levels.ToList();
-        levels1.RemoveAt(index);
-        levels = levels1.ToArray();
+        List<Level> levelList = levels.ToList();
+        levelList.RemoveAt(index);
+        levels = levelList.ToArray();
         levelCount = levels.Length;
     }
 

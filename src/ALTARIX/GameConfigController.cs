@@ -57,9 +57,9 @@ namespace ALTARIX
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("datatype", "json");
             header.Add("contenttype", "application/json");
-            // This local array hides the data field. The body is the init JSON encoded as UTF-8.
-            byte[] data = System.Text.Encoding.UTF8.GetBytes(jsonInitData.ToString());
-            BuildWWW(APIConsts.GET_INIT_DATA, data, header, timeout);
+            // The body is the init JSON encoded as UTF-8.
+            byte[] body = System.Text.Encoding.UTF8.GetBytes(jsonInitData.ToString());
+            BuildWWW(APIConsts.GET_INIT_DATA, body, header, timeout);
             SendData();
         }
 
