@@ -144,7 +144,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.GAME_MODE, (int)0);
+			return PlayerPrefs.GetInt(APIConsts.GAME_MODE, 0);
 		}
 	}
 
@@ -181,7 +181,7 @@ public class APIConsts : MonoBehaviour
 		get
 		{
 			// Returns -1 until an id is stored, which keeps "no id" apart from 0.
-			return PlayerPrefs.GetInt(APIConsts.USERID, (int)-1);
+			return PlayerPrefs.GetInt(APIConsts.USERID, -1);
 		}
 	}
 		
@@ -194,7 +194,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetFloat(APIConsts.HIGH_TIME, (int)0);
+			return PlayerPrefs.GetFloat(APIConsts.HIGH_TIME, 0);
 		}
 	}
 	
@@ -206,7 +206,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.HIGH_SCORE, (int)0);
+			return PlayerPrefs.GetInt(APIConsts.HIGH_SCORE, 0);
 		}
 	}
 	
@@ -218,7 +218,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.GAME_HARD_LEVEL, (int)0);
+			return PlayerPrefs.GetInt(APIConsts.GAME_HARD_LEVEL, 0);
 		}
 	}
 	
@@ -230,7 +230,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.GAME_LEVEL, (int)0);
+			return PlayerPrefs.GetInt(APIConsts.GAME_LEVEL, 0);
 		}
 	}
 	
@@ -242,7 +242,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.TOTAL_PLAY, (int)0);
+			return PlayerPrefs.GetInt(APIConsts.TOTAL_PLAY, 0);
 		}
 	}
 	
@@ -254,7 +254,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.DAILY_PLAY, (int)0);
+			return PlayerPrefs.GetInt(APIConsts.DAILY_PLAY, 0);
 		}
 	}
 	
@@ -279,7 +279,7 @@ public class APIConsts : MonoBehaviour
 		get
 		{
 			// Sound, music and detail default to TRUE (1), so a fresh install starts with them on.
-			return PlayerPrefs.GetInt(APIConsts.GAME_SOUND, (int)APIConsts.TRUE);
+			return PlayerPrefs.GetInt(APIConsts.GAME_SOUND, APIConsts.TRUE);
 		}
 	}
 	
@@ -291,7 +291,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.GAME_MUSIC, (int)APIConsts.TRUE);
+			return PlayerPrefs.GetInt(APIConsts.GAME_MUSIC, APIConsts.TRUE);
 		}
 	}
 	
@@ -303,7 +303,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt(APIConsts.GAME_DETAIL, (int)APIConsts.TRUE);
+			return PlayerPrefs.GetInt(APIConsts.GAME_DETAIL, APIConsts.TRUE);
 		}
 	}
 	
@@ -330,7 +330,7 @@ public class APIConsts : MonoBehaviour
 		}
 		get
 		{
-			return PlayerPrefs.GetInt("gamestatus", (int)1);
+			return PlayerPrefs.GetInt("gamestatus", 1);
 		}
 	}
 	

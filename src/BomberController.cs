@@ -28,9 +28,9 @@ public class BomberController : EnemyController
   private IEnumerator LateInit()
   {
     this.target = GameManager.Instance.player;
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     this.weapon = this.GetComponentInChildren<WeaponSystem>();
-    this.rootObject = ((Component) this).gameObject;
+    this.rootObject = this.gameObject;
     this.OnNormalRun();
   }
 
@@ -64,7 +64,7 @@ public class BomberController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -79,7 +79,7 @@ public class BomberController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -94,7 +94,7 @@ public class BomberController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -104,10 +104,10 @@ public class BomberController : EnemyController
     float attackRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
     while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
     {
-      yield return (object) new WaitForSeconds(0.5f);
+      yield return new WaitForSeconds(0.5f);
       // Checked every 0.5 s, so the attack can start up to half a second after the player comes in
       // range.
-      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) attackRadius)
+      if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < attackRadius)
         this.enemyState = EnemyState.ATTACK;
     }
     if (this.enemyState == EnemyState.ATTACK)
@@ -115,10 +115,10 @@ public class BomberController : EnemyController
     bool FacetoPlayer = true;
     // enemyState stays ATTACK here, so this loop ends only when the bomber passes the player's z
     // or the game status leaves 1.
-    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK && (double) ((Component) this).transform.position.z > (double) this.target.ActiveTransform.position.z)
+    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK && this.transform.position.z > this.target.ActiveTransform.position.z)
     {
-      yield return (object) new WaitForSeconds(0.5f);
-      if ((double) ((Component) this).transform.position.z < (double) this.target.ActiveTransform.position.z)
+      yield return new WaitForSeconds(0.5f);
+      if (this.transform.position.z < this.target.ActiveTransform.position.z)
         FacetoPlayer = false;
       if (!FacetoPlayer || APIConsts.gamestatus == 5)
         this.OnFastRun();
@@ -137,8 +137,8 @@ public class BomberController : EnemyController
           this.Death();
         this.engine.Stop();
         this.explosion.Play();
-        GameHelper.Instance.ParticleManager.CloneDeathEffect(((Component) this).transform.position, "Particle", 1, 5f, (GameObject) null);
-        GameHelper.Instance.ParticleManager.CloneGroundEffect(((Component) this).transform.position);
+        GameHelper.Instance.ParticleManager.CloneDeathEffect(this.transform.position, "Particle", 1, 5f, null);
+        GameHelper.Instance.ParticleManager.CloneGroundEffect(this.transform.position);
         this.IsGroundExplosion = true;
       }
       else
@@ -152,14 +152,14 @@ public class BomberController : EnemyController
         else
         {
           if (this.IsSuicide)
-            other.gameObject.SendMessageUpwards("ChangeHealth", (object) -this.SuicideDamage, SendMessageOptions.DontRequireReceiver);
-          GameHelper.Instance.ParticleManager.CloneDeathEffect(other.transform.position, "Particle", 1, 5f, (GameObject) null);
+            other.gameObject.SendMessageUpwards("ChangeHealth", -this.SuicideDamage, SendMessageOptions.DontRequireReceiver);
+          GameHelper.Instance.ParticleManager.CloneDeathEffect(other.transform.position, "Particle", 1, 5f, null);
         }
       }
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 }

@@ -18,11 +18,11 @@ public class BoneShakerController : EnemyController
 
   private IEnumerator LateInit()
   {
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     this.weapon = this.GetComponentInChildren<WeaponSystem>();
     this.vehicle = this.GetComponent<GroundEnemyEngine>();
     this.target = GameManager.Instance.player;
-    this.rootObject = ((Component) this).gameObject;
+    this.rootObject = this.gameObject;
     this.OnNormalRun();
   }
 
@@ -31,8 +31,8 @@ public class BoneShakerController : EnemyController
     float attackRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
     while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
     {
-      yield return (object) new WaitForSeconds(0.5f);
-      if ((double) Vector3.Distance(((Component) this).transform.position, GameManager.Instance.player.ActiveTransform.position) < (double) attackRadius)
+      yield return new WaitForSeconds(0.5f);
+      if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < attackRadius)
         this.enemyState = EnemyState.ATTACK;
     }
     if (this.enemyState == EnemyState.ATTACK)
@@ -42,9 +42,9 @@ public class BoneShakerController : EnemyController
     // leaves 1.
     while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK)
     {
-      yield return (object) new WaitForSeconds(0.5f);
+      yield return new WaitForSeconds(0.5f);
       // Once the vehicle is behind the player on z, FacetoPlayer stays false for this run.
-      if ((double) ((Component) this).transform.position.z < (double) this.target.ActiveTransform.position.z)
+      if (this.transform.position.z < this.target.ActiveTransform.position.z)
         FacetoPlayer = false;
       if (!FacetoPlayer || APIConsts.gamestatus == 5)
         this.OnFastRun();
@@ -67,7 +67,7 @@ public class BoneShakerController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -83,7 +83,7 @@ public class BoneShakerController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -99,7 +99,7 @@ public class BoneShakerController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -109,9 +109,9 @@ public class BoneShakerController : EnemyController
     {
       base.Reset();
       // Reset can run before LateInit has found the weapon or vehicle, hence the null checks.
-      if ((UnityEngine.Object) this.weapon != (UnityEngine.Object) null)
+      if (this.weapon != null)
         this.weapon.Cancel();
-      if (!((UnityEngine.Object) this.vehicle != (UnityEngine.Object) null))
+      if (this.vehicle == null)
         return;
       this.vehicle.IsNormalRun = true;
       this.vehicle.IsFastRun = false;
@@ -119,7 +119,7 @@ public class BoneShakerController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 
@@ -134,7 +134,7 @@ public class BoneShakerController : EnemyController
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 }

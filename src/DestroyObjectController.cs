@@ -21,7 +21,7 @@ public class DestroyObjectController : MonoBehaviour
     {
       EnemyController component = other.GetComponent<EnemyController>();
       // Weapons and traffic may carry no EnemyController; those are only despawned.
-      if ((UnityEngine.Object) component != (UnityEngine.Object) null)
+      if (component != null)
       {
         component.Reset();
         GameManager.Instance.enemyManager.RemoveEnemy(component.name);
@@ -33,7 +33,7 @@ public class DestroyObjectController : MonoBehaviour
       if (other.gameObject.layer != LayerMask.NameToLayer("MainBody"))
         return;
       EnemyController component = other.GetComponent<EnemyController>();
-      if (!((UnityEngine.Object) component != (UnityEngine.Object) null))
+      if (component == null)
         return;
       component.Reset();
       GameManager.Instance.enemyManager.RemoveEnemy(component.name);

@@ -58,7 +58,7 @@ public class EnemyController : MonoBehaviour
   public virtual void Death()
   {
     this.IsDeath = true;
-    if ((UnityEngine.Object) this.weapon != (UnityEngine.Object) null)
+    if (this.weapon != null)
       this.weapon.Cancel();
     MeshRenderer[] componentsInChildren = this.GetComponentsInChildren<MeshRenderer>();
     for (int index = 0; index < componentsInChildren.Length; ++index)
@@ -83,7 +83,7 @@ public class EnemyController : MonoBehaviour
       component.velocity = new Vector3(0.0f, 0.0f, 1f);
     }
     this.StopAllThread();
-    GameManager.Instance.enemyManager.RemoveEnemy(((UnityEngine.Object) this).name);
+    GameManager.Instance.enemyManager.RemoveEnemy(this.name);
     // The 2.5 s delay lets the effects and the fall play before the object returns to the pool.
     TrashMan.despawnAfterDelay(this.rootObject, 2.5f);
     GameManager.Instance.OnDestroyEnemy(this);
@@ -109,7 +109,7 @@ public class EnemyController : MonoBehaviour
     }
     catch (Exception ex)
     {
-      Debug.LogError((object) ex.Message);
+      Debug.LogError(ex.Message);
     }
   }
 }

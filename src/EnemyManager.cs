@@ -203,7 +203,7 @@ public class EnemyManager : MonoBehaviour {
     private IEnumerator CreateEndlessModeEnemy()
 	{
 		yield return new WaitForSeconds(0.5f);
-		while ((int)APIConsts.gamestatus == 1)
+		while (APIConsts.gamestatus == 1)
 		{
             endlessLevel p = playerInfo.endlessLevels[playerInfo.selectedEndlessLevelIndex];
             endlessLevel endlessLevel = p;
@@ -395,7 +395,7 @@ public class EnemyManager : MonoBehaviour {
 	private IEnumerator CreateCampaignModeEnemy()
 	{
 		yield return new WaitForSeconds(0.5f);
-		while ((int)APIConsts.gamestatus == 1)
+		while (APIConsts.gamestatus == 1)
 		{		
             Level itemlevel = null;
             for (int i = 0; i < playerInfo.singlelevel.Length; i++)

@@ -78,7 +78,7 @@ public class ParticleManager : MonoBehaviour {
 		} else {
 			newGameObject.transform.parent = transform;
 		}
-        ParticleSystem tempSystem = newGameObject.GetComponent<ParticleSystem>() as ParticleSystem;
+        ParticleSystem tempSystem = newGameObject.GetComponent<ParticleSystem>();
         
 		if (tempSystem != null)
 		{
@@ -88,7 +88,7 @@ public class ParticleManager : MonoBehaviour {
 		}
 		// GetComponentsInChildren also returns the root's own system, so the root is covered again
 		// in this loop.
-		ParticleSystem[] tempChildrenSystem = newGameObject.GetComponentsInChildren<ParticleSystem>() as ParticleSystem[];
+		ParticleSystem[] tempChildrenSystem = newGameObject.GetComponentsInChildren<ParticleSystem>();
 				
 		if (tempChildrenSystem.Length > 0)
 		{
@@ -101,7 +101,7 @@ public class ParticleManager : MonoBehaviour {
 		}
 		// Removal runs as a coroutine on this manager. DestroyAllParticle's StopAllCoroutines
 		// cancels every timer still waiting.
-		DestroyGameObject(newGameObject, (float)destroyTime);
+		DestroyGameObject(newGameObject, destroyTime);
 		return	newGameObject;
 	}
 	
@@ -118,7 +118,7 @@ public class ParticleManager : MonoBehaviour {
 		} else {
 			newGameObject.transform.parent = transform;
 		}
-		ParticleEmitter tempEmitter = newGameObject.GetComponent<ParticleEmitter>() as ParticleEmitter;
+		ParticleEmitter tempEmitter = newGameObject.GetComponent<ParticleEmitter>();
 		if (tempEmitter != null)
 		{
 			tempEmitter.GetComponent<Renderer>().sortingLayerName = layerName;
@@ -128,7 +128,7 @@ public class ParticleManager : MonoBehaviour {
 			tempEmitter.emit = true;
 		}
 
-		ParticleEmitter[] tempChildrenEmitter = newGameObject.GetComponentsInChildren<ParticleEmitter>() as ParticleEmitter[];
+		ParticleEmitter[] tempChildrenEmitter = newGameObject.GetComponentsInChildren<ParticleEmitter>();
 		foreach (ParticleEmitter child in tempChildrenEmitter)
 			{
 				child.GetComponent<Renderer>().sortingLayerName = layerName;
@@ -138,7 +138,7 @@ public class ParticleManager : MonoBehaviour {
 				child.Emit(emitNo);
 				child.emit = true;
 			}
-		DestroyGameObject(newGameObject, (float)destroyTime);
+		DestroyGameObject(newGameObject, destroyTime);
 		return	newGameObject;
 	}
 
@@ -155,7 +155,7 @@ public class ParticleManager : MonoBehaviour {
 		} else {
 			newGameObject.transform.parent = transform;
 		}
-        ParticleSystem tempSystem = newGameObject.GetComponent<ParticleSystem>() as ParticleSystem;
+        ParticleSystem tempSystem = newGameObject.GetComponent<ParticleSystem>();
         
 		if (tempSystem != null)
 		{
@@ -163,7 +163,7 @@ public class ParticleManager : MonoBehaviour {
 			tempSystem.GetComponent<Renderer>().sortingOrder     = order;
 			tempSystem.Play();
 		}
-		ParticleSystem[] tempChildrenSystem = newGameObject.GetComponentsInChildren<ParticleSystem>() as ParticleSystem[];
+		ParticleSystem[] tempChildrenSystem = newGameObject.GetComponentsInChildren<ParticleSystem>();
 				
 		if (tempChildrenSystem.Length > 0)
 		{
@@ -174,7 +174,7 @@ public class ParticleManager : MonoBehaviour {
 				child.Play();		
 			}
 		}
-		DestroyGameObject(newGameObject, (float)destroyTime);
+		DestroyGameObject(newGameObject, destroyTime);
 	}
 	
 	#region DESTROY PARTICLE
@@ -202,7 +202,7 @@ public class ParticleManager : MonoBehaviour {
 	public void DestroyAllParticle() {
 		try {
 			StopAllCoroutines();
-			ParticleSystem[] tempChildrenSystem = (ParticleSystem[])GetComponentsInChildren<ParticleSystem>();
+			ParticleSystem[] tempChildrenSystem = GetComponentsInChildren<ParticleSystem>();
 			
 			if (tempChildrenSystem.Length > 0)
 			{
@@ -211,7 +211,7 @@ public class ParticleManager : MonoBehaviour {
 					StartCoroutine(DestroyWithDelay(child.gameObject, 0));
 				}
 			}
-			ParticleEmitter[] temChildParticleEmitter = (ParticleEmitter[])GetComponentsInChildren<ParticleEmitter>();
+			ParticleEmitter[] temChildParticleEmitter = GetComponentsInChildren<ParticleEmitter>();
 			foreach (ParticleEmitter temp in temChildParticleEmitter) {
 				StartCoroutine(DestroyWithDelay(temp.gameObject, 0));
 			}

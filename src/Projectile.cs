@@ -48,10 +48,10 @@ public class Projectile : MonoBehaviour
             return;
         this.lifeTimer += Time.deltaTime;
         // Update keeps running after this call in the same frame, because Destroy is deferred.
-        if ((double) this.lifeTimer >= (double) this.lifetime)
+        if (this.lifeTimer >= this.lifetime)
             this.Explode(this.transform.position);
         // With no launch force, the velocity is set every frame and overrides physics.
-        if ((double) this.initialForce == 0.0)
+        if (this.initialForce == 0f)
             this.GetComponent<Rigidbody>().velocity = this.transform.forward * this.speed;
         if (this.projectileType == ProjectileType.Seeker)
         {
@@ -79,7 +79,7 @@ public class Projectile : MonoBehaviour
         bool isPlaySound = false;
         bool isGround = false;
         // True only when the bit for the hit object's layer is set in the mask.
-        if ((explosionSoundAtLayer & (int) (1 << col.gameObject.layer)) == (int) (1 << col.gameObject.layer))
+        if ((explosionSoundAtLayer & (1 << col.gameObject.layer)) == (1 << col.gameObject.layer))
             isPlaySound = true;
         if (col.gameObject.tag == "Ground")
             isGround = true;
@@ -93,12 +93,12 @@ public class Projectile : MonoBehaviour
         this.Explode(col.contacts[0].point, isPlaySound, isGround);
         if (this.damageType != DamageType.Damage)
             return;
-        col.collider.gameObject.SendMessageUpwards("ChangeHealth", (object) -this.damage, SendMessageOptions.DontRequireReceiver);
+        col.collider.gameObject.SendMessageUpwards("ChangeHealth", -this.damage, SendMessageOptions.DontRequireReceiver);
     }
 
     private void Explode(Vector3 position, bool isPlaySound = false, bool isGround = false)
     {
-        if ((UnityEngine.Object) this.explosion != (UnityEngine.Object) null)
+        if (this.explosion != null)
         {
             UnityEngine.Object.Instantiate(this.explosion, position, Quaternion.identity);
             if (this.name.Contains("NukeBomb"))
@@ -114,7 +114,7 @@ public class Projectile : MonoBehaviour
             else if (bulletHoleType == BulletHoleType.BigConcrete)
                 GameHelper.Instance.ParticleManager.CloneBigConcreteBulletHole(position);
         }
-        if (this.projectileType == ProjectileType.ClusterBomb && (UnityEngine.Object) this.clusterBomb != (UnityEngine.Object) null)
+        if (this.projectileType == ProjectileType.ClusterBomb && this.clusterBomb != null)
         {
             // clusterBombNum 6 spawns 6 bomblets, all at this projectile's position and rotation.
             for (int index = 0; index < this.clusterBombNum; ++index)
@@ -124,7 +124,7 @@ public class Projectile : MonoBehaviour
         {
             GameHelper.Instance.soundManager.PlayOneShoot(this.explosionSound, position);
         }
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     public void MultiplyDamage(float amount)

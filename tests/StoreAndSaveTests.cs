@@ -79,7 +79,7 @@ public class StoreAndSaveTests
 		UnityEngine.Quaternion after = showcase.rotation;
 		double dot = Math.Abs(before.x * after.x + before.y * after.y + before.z * after.z + before.w * after.w);
 		Assert.InRange(2 * Math.Acos(Math.Min(1, dot)) * 180 / Math.PI, 56, 59);
-		Assert.True(((UnityEngine.GameObject)UnityEngine.Object.Instantiate(Prefabs.SoundTemplate)).GetComponent<UnityEngine.AudioSource>().mute);
+		Assert.True(UnityEngine.Object.Instantiate(Prefabs.SoundTemplate).GetComponent<UnityEngine.AudioSource>().mute);
 
 		Execute("click MenuGarageController.OnBackButtonClicked\nclick MainMenu.OnNewGameBtnClicked\nclick MenuSelectGameMode.OnEndlessModeClicked\nclick MenuEndlessGarageController.OnBuyButtonClicked\nwait 14");
 		ObjectLabel label = UnityEngine.Object.FindObjectsOfType<ObjectLabel>()[0];

@@ -44,7 +44,7 @@ public class TrashMan : MonoBehaviour
 
 	static GameObject Create(TrashManRecycleBin bin)
 	{
-		GameObject go = (GameObject)Instantiate(bin.prefab);
+		GameObject go = Instantiate(bin.prefab);
 		instance.binOfObject[go] = bin;
 		return go;
 	}
