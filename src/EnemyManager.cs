@@ -205,11 +205,10 @@ public class EnemyManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		while (APIConsts.gamestatus == 1)
 		{
-            endlessLevel p = playerInfo.endlessLevels[playerInfo.selectedEndlessLevelIndex];
-            endlessLevel endlessLevel = p;
+            endlessLevel endlessLevel = playerInfo.endlessLevels[playerInfo.selectedEndlessLevelIndex];
             Debug.Log("Create EndlessName:" + endlessLevel.endlessLevelname);
             Level itemlevel = null;
-            for (int i = 0; i < p.levels.Length; i++)
+            for (int i = 0; i < endlessLevel.levels.Length; i++)
             {
                 itemlevel = endlessLevel.levels[i];
                 currentLevel = itemlevel;

@@ -153,8 +153,7 @@ public class GameHelper : MonoBehaviour
                 settings.XmlResolver = null;
                 XmlReader xmlReader = XmlReader.Create(reader, settings);
 
-                object obj = xs.Deserialize(xmlReader);
-                result = (PlayerInfo)obj;
+                result = (PlayerInfo)xs.Deserialize(xmlReader);
 
                 reader.Close();
             }

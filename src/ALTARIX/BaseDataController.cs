@@ -167,11 +167,8 @@ namespace ALTARIX
 
         public IEnumerator StartCheckTimeOut()
         {
-            int count = 0;
             while (mRequestStatus == RequestStatus.REQUESTING)
             {
-                count++;
-
                 // Polling once per second means a 5 s timeout is detected between 5 and 6 s after
                 // sending.
                 yield return new WaitForSeconds(1);
