@@ -28,7 +28,7 @@ public class BatMobileController : PlayerController
         PlayerInfo playerInfo = GameHelper.Instance.playerInfo;
         // Mode 2 reads the stored carInfo list. Any other mode reads endlessCarInfo, which is null
         // until BuildEndlessCarInfo has run.
-        if (APIConsts.gameMode == 2)
+        if (APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS)
         {
             carselected = playerInfo.carInfo[playerInfo.selectedCarIndex];
         }

@@ -102,7 +102,7 @@ public class BomberController : EnemyController
   {
     // Rolled once per run. With the defaults it falls between 25 and 75.
     float attackRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
-    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
+    while (APIConsts.gamestatus == (int)GameState.RUN && this.enemyState == EnemyState.NORMALRUN)
     {
       yield return new WaitForSeconds(0.5f);
       // Checked every 0.5 s, so the attack can start up to half a second after the player comes in
@@ -115,12 +115,12 @@ public class BomberController : EnemyController
     bool FacetoPlayer = true;
     // enemyState stays ATTACK here, so this loop ends only when the bomber passes the player's z
     // or the game status leaves 1.
-    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK && this.transform.position.z > this.target.ActiveTransform.position.z)
+    while (APIConsts.gamestatus == (int)GameState.RUN && this.enemyState == EnemyState.ATTACK && this.transform.position.z > this.target.ActiveTransform.position.z)
     {
       yield return new WaitForSeconds(0.5f);
       if (this.transform.position.z < this.target.ActiveTransform.position.z)
         FacetoPlayer = false;
-      if (!FacetoPlayer || APIConsts.gamestatus == 5)
+      if (!FacetoPlayer || APIConsts.gamestatus == (int)GameState.PLAYER_WIN)
         this.OnFastRun();
     }
   }

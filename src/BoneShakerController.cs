@@ -29,7 +29,7 @@ public class BoneShakerController : EnemyController
   public IEnumerator RunThread()
   {
     float attackRadius = UnityEngine.Random.Range(this.AttactRadiusMin, this.AttactRadiusMax);
-    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.NORMALRUN)
+    while (APIConsts.gamestatus == (int)GameState.RUN && this.enemyState == EnemyState.NORMALRUN)
     {
       yield return new WaitForSeconds(0.5f);
       if (Vector3.Distance(this.transform.position, GameManager.Instance.player.ActiveTransform.position) < attackRadius)
@@ -40,13 +40,13 @@ public class BoneShakerController : EnemyController
     bool FacetoPlayer = true;
     // There is no z bound here. The loop ends when OnFastRun sets FASTRUN or the game status
     // leaves 1.
-    while (APIConsts.gamestatus == 1 && this.enemyState == EnemyState.ATTACK)
+    while (APIConsts.gamestatus == (int)GameState.RUN && this.enemyState == EnemyState.ATTACK)
     {
       yield return new WaitForSeconds(0.5f);
       // Once the vehicle is behind the player on z, FacetoPlayer stays false for this run.
       if (this.transform.position.z < this.target.ActiveTransform.position.z)
         FacetoPlayer = false;
-      if (!FacetoPlayer || APIConsts.gamestatus == 5)
+      if (!FacetoPlayer || APIConsts.gamestatus == (int)GameState.PLAYER_WIN)
         this.OnFastRun();
     }
   }

@@ -173,7 +173,7 @@ public class EnemyManager : MonoBehaviour {
     public void CreateEnemy()
     {
         // gameMode 1 is campaign. Every other value runs endless mode.
-        if (APIConsts.gameMode == 1)
+        if (APIConsts.gameMode == (int)APIConsts.GameMode.LEVEL)
         {
             this.StartCoroutine(CreateCampaignModeEnemy());//Create Enemy in campaign mode                
         }
@@ -188,7 +188,7 @@ public class EnemyManager : MonoBehaviour {
 
     private IEnumerator ClosestEnemyThread()
     {
-        while (APIConsts.gamestatus == 1)
+        while (APIConsts.gamestatus == (int)GameState.RUN)
         {
             yield return new WaitForSeconds(1f);
             this.CheckClosestEnemy();
@@ -203,7 +203,7 @@ public class EnemyManager : MonoBehaviour {
     private IEnumerator CreateEndlessModeEnemy()
 	{
 		yield return new WaitForSeconds(0.5f);
-		while (APIConsts.gamestatus == 1)
+		while (APIConsts.gamestatus == (int)GameState.RUN)
 		{
             endlessLevel endlessLevel = playerInfo.endlessLevels[playerInfo.selectedEndlessLevelIndex];
             Debug.Log("Create EndlessName:" + endlessLevel.endlessLevelname);
@@ -307,7 +307,7 @@ public class EnemyManager : MonoBehaviour {
         }
 
         enemyType = enemy.enemyType;
-        while (temp.quantity > 0 && APIConsts.gamestatus == 1)
+        while (temp.quantity > 0 && APIConsts.gamestatus == (int)GameState.RUN)
 		{
             position = Vector3.zero;
 			if (enemy.enemyType == EnemyType.Air)
@@ -394,7 +394,7 @@ public class EnemyManager : MonoBehaviour {
 	private IEnumerator CreateCampaignModeEnemy()
 	{
 		yield return new WaitForSeconds(0.5f);
-		while (APIConsts.gamestatus == 1)
+		while (APIConsts.gamestatus == (int)GameState.RUN)
 		{		
             Level itemlevel = null;
             for (int i = 0; i < playerInfo.singlelevel.Length; i++)

@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour {
 		
 		// Enemy run loops and the HUD loop continue only while gamestatus is 1, so it is set
 		// before they start.
-		APIConsts.gamestatus = 1;
+		APIConsts.gamestatus = (int)GameState.RUN;
 		Resources.UnloadUnusedAssets();
 		StartCoroutine(parallaxManager.CreateEnvironment());
 		yield return new WaitForSeconds(0.1f);
@@ -160,7 +160,7 @@ public class GameManager : MonoBehaviour {
 		GameHelper.Instance.soundManager.PlaySound(GameConst.GameSound.v_gameover+"",enmSoundType.SOUND,player.ActiveTransform.position,false);
 		// Mode 2 ranks by survival time and the other modes rank by score; an upload happens only
 		// when the record is beaten.
-		if(APIConsts.gameMode == 2) {
+		if(APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS) {
 			if(APIConsts.highTime < ElapsedTime) {
 				APIConsts.highTime = ElapsedTime;
 				GameHelper.Instance.AltaRix.UpdateHighScoreInServer();
@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	IEnumerator MainGameThread() {
-		while(APIConsts.gamestatus == 1) {
+		while(APIConsts.gamestatus == (int)GameState.RUN) {
 			// The HUD refreshes once per second, not every frame.
 			yield return new WaitForSeconds(1);
 			IngameMenuManager.Instance.hudMenu.UpdateText(Instance.score+"",player.playerHealth,player.playerHealthOriginal,player.NukeCount,player.weapons.weapons[0].currentAmmo);

@@ -18,7 +18,7 @@ public class HighScoreUserController : MonoBehaviour {
 		Debug.Log (name + " score:" + score);
 		Name.text = name;
 		// In game mode 2 the score holds a time, so it is shown formatted with an "(s)" suffix.
-		if (APIConsts.gameMode == 2) {
+		if (APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS) {
 			this.score.text = Utils.ConvertTimeFormat(score) + "(s)";
 		}else{
 			this.score.text = score + string.Empty;

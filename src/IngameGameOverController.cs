@@ -20,7 +20,7 @@ public class IngameGameOverController : BaseMenuController
     /// other modes compare score against the best score.
     /// </summary>
     public void UpdateText() {
-        if (APIConsts.gameMode == 2) {
+        if (APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS) {
 
             // Elapsed time is cut to whole seconds before formatting, e.g. 75.9 becomes 75.
             yourScoreText.text = Utils.ConvertTimeFormat((int)GameManager.Instance.ElapsedTime) + "(s)";

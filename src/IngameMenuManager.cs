@@ -117,7 +117,7 @@ public class IngameMenuManager : MonoBehaviour {
         ShowHudMenu();
         ShowLoadingAnim(true);
         // Music is switched on only when the saved setting is 1.
-        if (APIConsts.musicEnabled == 1) {
+        if (APIConsts.musicEnabled == APIConsts.TRUE) {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, true);
         }
         // The banner spans the full width at a tenth of the screen height, e.g. 192 px on a 1920

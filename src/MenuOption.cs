@@ -21,15 +21,15 @@ public class MenuOption : BaseMenuController
     {
         // Flags are ints: exactly 0 turns music on and any other value turns it off, while the
         // title shows ON only for 1.
-        if (APIConsts.musicEnabled == 0)
+        if (APIConsts.musicEnabled == APIConsts.FALSE)
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, true);
-            APIConsts.musicEnabled = 1;
+            APIConsts.musicEnabled = APIConsts.TRUE;
         }
         else
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, false);
-            APIConsts.musicEnabled = 0;
+            APIConsts.musicEnabled = APIConsts.FALSE;
         }
         // The click plays after the new music state is applied.
         Utils.PlaySound(GameConst.GameSound.sfx_button);
@@ -38,15 +38,15 @@ public class MenuOption : BaseMenuController
 
     public void OnSoundBtnClicked()
     {
-        if (APIConsts.soundEnabled == 0)
+        if (APIConsts.soundEnabled == APIConsts.FALSE)
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.SOUND, true);
-            APIConsts.soundEnabled = 1;
+            APIConsts.soundEnabled = APIConsts.TRUE;
         }
         else
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.SOUND, false);
-            APIConsts.soundEnabled = 0;
+            APIConsts.soundEnabled = APIConsts.FALSE;
         }
         SetSoundBtnTitle();
         Utils.PlaySound(GameConst.GameSound.sfx_button);
@@ -69,7 +69,7 @@ public class MenuOption : BaseMenuController
     }
     private void SetSoundBtnTitle()
     {
-        if (APIConsts.soundEnabled == 1)
+        if (APIConsts.soundEnabled == APIConsts.TRUE)
         {
             soundButtonText.text = "Sound: ON";
         }
@@ -80,7 +80,7 @@ public class MenuOption : BaseMenuController
     }
     private void SetMusicBtnTitle()
     {
-        if (APIConsts.musicEnabled == 1)
+        if (APIConsts.musicEnabled == APIConsts.TRUE)
         {
             musicButtonText.text = "Music: ON";
         }

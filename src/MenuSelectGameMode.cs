@@ -13,7 +13,7 @@ public class MenuSelectGameMode : BaseMenuController
     {
         // gameMode is also the ModeID the high score list filters on; it is set before the garage
         // reloads and is shown.
-        APIConsts.gameMode = 2;
+        APIConsts.gameMode = (int)APIConsts.GameMode.ENDLESS;
         Utils.PlaySound(GameConst.GameSound.sfx_button);
         ShowCaseController.Instance.ShowCarShowcase();
         MainMenuManager.Instance.endlessGarageMenu.ReloadData();
@@ -31,7 +31,7 @@ public class MenuSelectGameMode : BaseMenuController
     {
         Utils.PlaySound(GameConst.GameSound.sfx_button);
         // Mission mode stores its gameMode but only opens the coming-soon menu.
-        APIConsts.gameMode = 1;
+        APIConsts.gameMode = (int)APIConsts.GameMode.LEVEL;
         GameHelper.Instance.menuManager.ShowMenu(GameConst.GameMenu.MenuCommingSoon, false);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Moves along world +z, because the 0 is Space.World. It releases the bomb to physics about 2.1 s
+/// Moves along world +z (Space.World). It releases the bomb to physics about 2.1 s
 /// after Start and destroys itself 10 s later.
 /// </summary>
 public class NukeCopterController : MonoBehaviour {
@@ -26,7 +26,7 @@ public class NukeCopterController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.Translate(Vector3.forward*Time.deltaTime*vehicleSpeed,0);
+		transform.Translate(Vector3.forward*Time.deltaTime*vehicleSpeed, Space.World);
 	}
 	
 	IEnumerator Fire() {

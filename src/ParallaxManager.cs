@@ -26,7 +26,7 @@ public class ParallaxManager : MonoBehaviour {
 	public IEnumerator CreateEnvironment() {
 		playerInfo = GameHelper.Instance.playerInfo;
 		string location = string.Empty;
-		if(APIConsts.gameMode == 1) {
+		if(APIConsts.gameMode == (int)APIConsts.GameMode.LEVEL) {
 			Level level = playerInfo.singlelevel[playerInfo.selectedSingleLevelIndex];
 			location = level.location;
 		}else {

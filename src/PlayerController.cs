@@ -144,7 +144,7 @@ public class PlayerController : MonoBehaviour
         nitro.SetActive (false);
         vehicle.IsDeath = true;
         GameHelper.Instance.ParticleManager.CloneDeathEffect (ActiveTransform.position,"Particle", 1,180,gameObject);
-        APIConsts.gamestatus = 5;
+        APIConsts.gamestatus = (int)GameState.PLAYER_WIN;
         GameManager.Instance.GameOver();
     }
 
@@ -169,7 +169,7 @@ public class PlayerController : MonoBehaviour
             IngameMenuManager.Instance.hudMenu.UpdateText(GameManager.Instance.score+string.Empty, playerHealth, playerHealthOriginal,NukeCount,weapons.weapons[0].currentAmmo);
             // Death fires only while gamestatus is 1, so repeated hits at zero health do not call
             // it again.
-            if (playerHealth <= 0 && APIConsts.gamestatus ==1)
+            if (playerHealth <= 0 && APIConsts.gamestatus == (int)GameState.RUN)
             {
               Death();
             }
@@ -183,7 +183,7 @@ public class PlayerController : MonoBehaviour
 	protected IEnumerator FixRotateAngle( )
 	{		
 		yield return new WaitForSeconds (2.0f);
-		while (APIConsts.gamestatus == 1) {
+		while (APIConsts.gamestatus == (int)GameState.RUN) {
 			yield return new WaitForSeconds (2.0f);
 			if (objNormalCar.activeSelf) {
 				vehicle.transform.localRotation = Quaternion.Euler (Vector3.zero );

@@ -63,12 +63,12 @@ public class RALLARIASound
 		// replacing any SetVolume value.
 		if (SoundType == enmSoundType.MUSIC) {
 			Player.volume = 0.8f;
-			if (APIConsts.musicEnabled == 0)
+			if (APIConsts.musicEnabled == APIConsts.FALSE)
 				Player.mute = true;
 			else
 				Player.mute = false;
 		} else {
-			if (APIConsts.soundEnabled == 0) {
+			if (APIConsts.soundEnabled == APIConsts.FALSE) {
                 Player.mute = true;
             }
             else {

@@ -81,7 +81,7 @@ public class TankAIController: EnemyController {
 		// The radius is drawn once per run, so each tank engages at its own distance between
 		// AttactRadiusMin and AttactRadiusMax.
 		float attackRadius = Random.Range(AttactRadiusMin,AttactRadiusMax);
-		while(APIConsts.gamestatus == 1 && enemyState == EnemyState.NORMALRUN) {
+		while(APIConsts.gamestatus == (int)GameState.RUN && enemyState == EnemyState.NORMALRUN) {
 			yield return new WaitForSeconds(0.5f);
 			if(Vector3.Distance(transform.position,GameManager.Instance.player.ActiveTransform.position) < attackRadius) {
 				enemyState = EnemyState.ATTACK;//Change to Attack State
@@ -93,14 +93,14 @@ public class TankAIController: EnemyController {
 		
 		bool FacetoPlayer = true;
 		//Mode 2: Attack
-		while(APIConsts.gamestatus == 1 && enemyState == EnemyState.ATTACK) {
+		while(APIConsts.gamestatus == (int)GameState.RUN && enemyState == EnemyState.ATTACK) {
 			yield return new WaitForSeconds(0.5f);
 			// Once the tank's z drops below the player's z, the player has passed it. The flag
 			// never returns to true, so the tank switches to fast run.
 			if(transform.position.z < target.ActiveTransform.position.z) {
 				FacetoPlayer = false;    
 			}
-			if(FacetoPlayer == false || APIConsts.gamestatus == 5) {//Player over
+			if(FacetoPlayer == false || APIConsts.gamestatus == (int)GameState.PLAYER_WIN) {//Player over
 				OnFastRun();//Change to FastRun mode
 			}
 		}

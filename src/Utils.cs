@@ -44,7 +44,7 @@ public static class Utils
 	{
 		foreach (AudioSource source in go.GetComponentsInChildren<AudioSource>(true))
 		{
-			source.mute = (APIConsts.soundEnabled == 0);
+			source.mute = (APIConsts.soundEnabled == APIConsts.FALSE);
 		}
 	}
 

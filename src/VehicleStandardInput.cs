@@ -9,7 +9,7 @@ public class VehicleStandardInput : MonoBehaviour{
     float maxRightAngle = 30;
     public void OnShoot()
     {
-        if (GameManager.Instance.IsInitialized && APIConsts.gamestatus == 1)
+        if (GameManager.Instance.IsInitialized && APIConsts.gamestatus == (int)GameState.RUN)
         {
             player = GameManager.Instance.player;
             player.weapons.Fire();           
@@ -18,7 +18,7 @@ public class VehicleStandardInput : MonoBehaviour{
     }
     public void OnMoveCanon()
     {
-        if (GameManager.Instance.IsInitialized && APIConsts.gamestatus == 1)
+        if (GameManager.Instance.IsInitialized && APIConsts.gamestatus == (int)GameState.RUN)
         {
             player = GameManager.Instance.player;            
             // Axis values scale to the angle limits: an axisY of 0.5 gives 15 degrees up, and full

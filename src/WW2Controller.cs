@@ -50,9 +50,9 @@ public class WW2Controller: EnemyController {
 		}else {
 			speed = AttackRunSpeed;
 		}
-		// The 0 converts to Space.World, so the plane always moves along world -z; LookAt only
+		// In Space.World the plane always moves along world -z; LookAt only
 		// changes its facing, not its path.
-		transform.Translate((-Vector3.forward)*Time.deltaTime * speed,0);
+		transform.Translate((-Vector3.forward)*Time.deltaTime * speed, Space.World);
 		//Check looking to character
 		if(IsAttackRun) {
 			// The plane keeps turning toward the player only for AttactFollowInSeconds after the
@@ -103,7 +103,7 @@ public class WW2Controller: EnemyController {
 
 	IEnumerator RunThread() {
 		float attackRadius = Random.Range(AttactRadiusMin,AttactRadiusMax);
-		while(APIConsts.gamestatus == 1 && enemyState == EnemyState.NORMALRUN) {
+		while(APIConsts.gamestatus == (int)GameState.RUN && enemyState == EnemyState.NORMALRUN) {
 			yield return new WaitForSeconds(0.5f);
 			if(Vector3.Distance(transform.position,GameManager.Instance.player.ActiveTransform.position) < attackRadius) {
 				enemyState = EnemyState.ATTACK;//Change to Attack State
@@ -115,14 +115,14 @@ public class WW2Controller: EnemyController {
 		
 		bool FacetoPlayer = true;
 		//Mode 2: Attack
-		while(APIConsts.gamestatus == 1 && enemyState == EnemyState.ATTACK) {
+		while(APIConsts.gamestatus == (int)GameState.RUN && enemyState == EnemyState.ATTACK) {
 			yield return new WaitForSeconds(0.5f);
 			// Once the plane's z drops below the player's z it has passed the player, and it
 			// switches to fast run.
 			if(transform.position.z < target.ActiveTransform.position.z) {
 				FacetoPlayer = false;    
 			}
-			if(FacetoPlayer == false || APIConsts.gamestatus == 5) {//Player over
+			if(FacetoPlayer == false || APIConsts.gamestatus == (int)GameState.PLAYER_WIN) {//Player over
 				OnFastRun();//Change to FastRun mode
 			}
 		}

@@ -35,7 +35,7 @@ namespace ALTARIX
         void Start()
         {
             data = new TKGameConfig();
-            PlatformID = 1;
+            PlatformID = (int)CONSTS.PlatformId.iPhone;
             GameName = APIConsts.PRODUCT_NAME;
         }
 

@@ -28,7 +28,7 @@ namespace ALTARIX
         {
             Data.UserID = APIConsts.userid;
             Data.ModeID = APIConsts.gameMode;
-            Data.Score = APIConsts.gameMode == 2 ? (int)APIConsts.highTime : APIConsts.highScore;
+            Data.Score = APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS ? (int)APIConsts.highTime : APIConsts.highScore;
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("datatype", "json");
             header.Add("contenttype", "application/json");
