@@ -118,14 +118,14 @@ public static class Prefabs
 	}
 
 	/// <summary>A shot: Projectile with its Rigidbody and collider, flying at speed (no launch force).</summary>
-	static GameObject Projectile(string name, bool player, string layer, ProjectileType type, float speed, GameObject go = null)
+	static GameObject Projectile(string name, bool isPlayerWeapon, string layer, ProjectileType type, float speed, GameObject go = null)
 	{
 		go = go ?? Asset(name);
 		go.layer = LayerMask.NameToLayer(layer);
 		go.AddComponent<Rigidbody>().useGravity = false;
 		Scenes.Box(go, new Vector3(0.5f, 0.5f, 1f));
 		Projectile shot = go.AddComponent<Projectile>();
-		shot.IsPlayerWeapon = player;
+		shot.IsPlayerWeapon = isPlayerWeapon;
 		shot.projectileType = type;
 		shot.damageType = DamageType.Damage;
 		shot.initialForce = 0f;
@@ -160,8 +160,8 @@ public static class Prefabs
 		enemy.enemyType = kind;
 		enemy.score = kind == EnemyType.Traffic ? 0 : kind == EnemyType.Air ? 200 : 100;
 		enemy.deathMatterial = Blank<Material>("Wreck");
-		foreach (string speed in new[] { "NormalRunSpeed", "FastRunSpeed", "AttackRunSpeed" })
-			controllerType.GetField(speed)?.SetValue(enemy, speed == "FastRunSpeed" ? 40f : speed == "NormalRunSpeed" ? 12f : 6f);
+		foreach (string speedField in new[] { "NormalRunSpeed", "FastRunSpeed", "AttackRunSpeed" })
+			controllerType.GetField(speedField)?.SetValue(enemy, speedField == "FastRunSpeed" ? 40f : speedField == "NormalRunSpeed" ? 12f : 6f);
 		// TankAIController.Init lifts the tank 2 above its start point: its body sits below the pivot, on the road.
 		if (enemy is TankAIController)
 			root.GetComponent<BoxCollider>().center = new Vector3(0f, -2f, 0f);

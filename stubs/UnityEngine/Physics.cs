@@ -128,10 +128,10 @@ namespace UnityEngine
 				for (int j = i + 1; j < active.Length; j++)
 				{
 					Collider a = active[i], b = active[j];
-					Rigidbody ra = bodiesOf[i], rbb = bodiesOf[j];
-					if (ra == rbb || ignoredPairs.Contains((a, b)) || !boxes[i].Intersects(boxes[j])) continue;
+					Rigidbody ra = bodiesOf[i], rb = bodiesOf[j];
+					if (ra == rb || ignoredPairs.Contains((a, b)) || !boxes[i].Intersects(boxes[j])) continue;
 					now.Add((a, b));
-					if (!a.isTrigger && !b.isTrigger) PushOut(a, ra, b, rbb);
+					if (!a.isTrigger && !b.isTrigger) PushOut(a, ra, b, rb);
 					events.Add((a, b, touching.Contains((a, b)) || touching.Contains((b, a)) ? "Stay" : "Enter"));
 				}
 			foreach (var p in touching) if (!now.Contains(p) && !now.Contains((p.Item2, p.Item1))) events.Add((p.Item1, p.Item2, "Exit"));
