@@ -26,7 +26,7 @@ public class BatMobileController : PlayerController
         objTank.SetActive(false);
         objTruck.SetActive(false);
         PlayerInfo playerInfo = GameHelper.Instance.playerInfo;
-        // Mode 2 reads the stored carInfo list. Any other mode reads endlessCarInfo, which is null
+        // Endless mode reads the stored carInfo list. Any other mode reads endlessCarInfo, which is null
         // until BuildEndlessCarInfo has run.
         if (APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS)
         {

@@ -114,7 +114,7 @@ public class BomberController : EnemyController
       this.OnAttack();
     bool FacetoPlayer = true;
     // enemyState stays ATTACK here, so this loop ends only when the bomber passes the player's z
-    // or the game status leaves 1.
+    // or the game status leaves RUN.
     while (APIConsts.gamestatus == (int)GameState.RUN && this.enemyState == EnemyState.ATTACK && this.transform.position.z > this.target.ActiveTransform.position.z)
     {
       yield return new WaitForSeconds(0.5f);

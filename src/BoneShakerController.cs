@@ -39,7 +39,7 @@ public class BoneShakerController : EnemyController
       this.OnAttack();
     bool FacetoPlayer = true;
     // There is no z bound here. The loop ends when OnFastRun sets FASTRUN or the game status
-    // leaves 1.
+    // leaves RUN.
     while (APIConsts.gamestatus == (int)GameState.RUN && this.enemyState == EnemyState.ATTACK)
     {
       yield return new WaitForSeconds(0.5f);

@@ -172,7 +172,7 @@ public class EnemyManager : MonoBehaviour {
 
     public void CreateEnemy()
     {
-        // gameMode 1 is campaign. Every other value runs endless mode.
+        // GameMode.LEVEL is campaign. Every other value runs endless mode.
         if (APIConsts.gameMode == (int)APIConsts.GameMode.LEVEL)
         {
             this.StartCoroutine(CreateCampaignModeEnemy());//Create Enemy in campaign mode                
@@ -181,7 +181,7 @@ public class EnemyManager : MonoBehaviour {
         {
             this.StartCoroutine(CreateEndlessModeEnemy());
         }
-        // The target scan runs once a second and stops for good when gamestatus leaves 1; only
+        // The target scan runs once a second and stops for good when gamestatus leaves RUN; only
         // another CreateEnemy call starts it again.
         this.StartCoroutine(ClosestEnemyThread());
     }
@@ -197,7 +197,7 @@ public class EnemyManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// This cycles through the selected endless entry's levels for as long as gamestatus is 1,
+    /// This cycles through the selected endless entry's levels for as long as gamestatus is RUN,
     /// starting over from the first level each time.
     /// </summary>
     private IEnumerator CreateEndlessModeEnemy()
@@ -389,7 +389,7 @@ public class EnemyManager : MonoBehaviour {
 
 	/// <summary>
 	/// Plays every wave of every level in playerInfo.singlelevel, then starts over from the first
-	/// level while gamestatus is 1.
+	/// level while gamestatus is RUN.
 	/// </summary>
 	private IEnumerator CreateCampaignModeEnemy()
 	{

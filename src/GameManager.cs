@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
 		// This must be set before CreateEnvironment reads selectedEndlessLevelIndex.
 		GameHelper.Instance.playerInfo.selectedEndlessLevelIndex = Random.Range(0,GameHelper.Instance.playerInfo.endlessLevels.Length);
 		
-		// Enemy run loops and the HUD loop continue only while gamestatus is 1, so it is set
+		// Enemy run loops and the HUD loop continue only while gamestatus is RUN, so it is set
 		// before they start.
 		APIConsts.gamestatus = (int)GameState.RUN;
 		Resources.UnloadUnusedAssets();
@@ -158,7 +158,7 @@ public class GameManager : MonoBehaviour {
 		// Results, sounds and menu wait three seconds after the game ends.
 		yield return new WaitForSeconds(3);
 		GameHelper.Instance.soundManager.PlaySound(GameConst.GameSound.v_gameover+"",enmSoundType.SOUND,player.ActiveTransform.position,false);
-		// Mode 2 ranks by survival time and the other modes rank by score; an upload happens only
+		// Endless mode ranks by survival time and the other modes rank by score; an upload happens only
 		// when the record is beaten.
 		if(APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS) {
 			if(APIConsts.highTime < ElapsedTime) {

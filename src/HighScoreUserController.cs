@@ -17,7 +17,7 @@ public class HighScoreUserController : MonoBehaviour {
 	public void UpdateText(string name, int score){
 		Debug.Log (name + " score:" + score);
 		Name.text = name;
-		// In game mode 2 the score holds a time, so it is shown formatted with an "(s)" suffix.
+		// In endless mode the score holds a time, so it is shown formatted with an "(s)" suffix.
 		if (APIConsts.gameMode == (int)APIConsts.GameMode.ENDLESS) {
 			this.score.text = Utils.ConvertTimeFormat(score) + "(s)";
 		}else{

@@ -16,7 +16,7 @@ public class IngameGameOverController : BaseMenuController
     }
 
     /// <summary>
-    /// The labels follow the mode. Game mode 2 compares elapsed time against the best time, and
+    /// The labels follow the mode. Endless mode compares elapsed time against the best time, and
     /// other modes compare score against the best score.
     /// </summary>
     public void UpdateText() {

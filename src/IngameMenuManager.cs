@@ -116,7 +116,7 @@ public class IngameMenuManager : MonoBehaviour {
         Time.timeScale = 1;
         ShowHudMenu();
         ShowLoadingAnim(true);
-        // Music is switched on only when the saved setting is 1.
+        // Music is switched on only when the saved setting is TRUE.
         if (APIConsts.musicEnabled == APIConsts.TRUE) {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, true);
         }

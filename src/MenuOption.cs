@@ -19,8 +19,8 @@ public class MenuOption : BaseMenuController
 
     public void OnMusicBtnClicked()
     {
-        // Flags are ints: exactly 0 turns music on and any other value turns it off, while the
-        // title shows ON only for 1.
+        // Flags are ints: exactly FALSE turns music on and any other value turns it off, while the
+        // title shows ON only for TRUE.
         if (APIConsts.musicEnabled == APIConsts.FALSE)
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, true);

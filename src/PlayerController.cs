@@ -127,7 +127,7 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Setting gamestatus to 5 ends the FixRotateAngle loop and stops ChangeHealth from calling
+    /// Setting gamestatus to PLAYER_WIN ends the FixRotateAngle loop and stops ChangeHealth from calling
     /// Death again.
     /// </summary>
     public void Death()
@@ -167,7 +167,7 @@ public class PlayerController : MonoBehaviour
                 playerHealth = 0;
             }
             IngameMenuManager.Instance.hudMenu.UpdateText(GameManager.Instance.score+string.Empty, playerHealth, playerHealthOriginal,NukeCount,weapons.weapons[0].currentAmmo);
-            // Death fires only while gamestatus is 1, so repeated hits at zero health do not call
+            // Death fires only while gamestatus is RUN, so repeated hits at zero health do not call
             // it again.
             if (playerHealth <= 0 && APIConsts.gamestatus == (int)GameState.RUN)
             {
@@ -177,7 +177,7 @@ public class PlayerController : MonoBehaviour
     }
 
 	/// <summary>
-	/// Every 2 seconds while gamestatus is 1, resets the local rotation of the car or truck. The
+	/// Every 2 seconds while gamestatus is RUN, resets the local rotation of the car or truck. The
 	/// tank is left as it is.
 	/// </summary>
 	protected IEnumerator FixRotateAngle( )

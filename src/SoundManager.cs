@@ -59,7 +59,7 @@ public class RALLARIASound
     public void PlaySound()
     {
 		// Mute state is re-read from the APIConsts flags on every play, so a toggle takes effect
-		// at the next play. A flag value of 0 means off. Music volume is reset to 0.8 each time,
+		// at the next play. A flag value of FALSE means off. Music volume is reset to 0.8 each time,
 		// replacing any SetVolume value.
 		if (SoundType == enmSoundType.MUSIC) {
 			Player.volume = 0.8f;

@@ -21,7 +21,7 @@ namespace ALTARIX
         }
 
         /// <summary>
-        /// Posts the stored user id, the current game mode and its best: the score, or in mode 2 the
+        /// Posts the stored user id, the current game mode and its best: the score, or in endless mode the
         /// best time in whole seconds. The reply holds the server's best for that mode.
         /// </summary>
         public void UpdateHighScore(float timeout)

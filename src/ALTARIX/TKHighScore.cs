@@ -1,7 +1,7 @@
 namespace ALTARIX
 {
 	/// <summary>
-	/// One best score of a user in one game mode. In mode 2 Score holds whole seconds.
+	/// One best score of a user in one game mode. In endless mode Score holds whole seconds.
 	/// </summary>
 	public class TKHighScore : BaseDataStruct
 	{
